@@ -1,0 +1,164 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Leadtools.Annotations.Core;
+using Containers;
+using Scopes;
+
+namespace UndoHistory
+{
+   internal class UndoManager
+   {
+      ContainerScope _node;
+      ObjectStack _redoStack;
+      ObjectStack _undoStack;
+
+      /// <summary>
+      /// Both stacks start with the same limit, and SetHistoryLimit keeps them equal.
+      /// </summary>
+      public UndoManager(int historyLimit)
+      {
+         _redoStack = new ObjectStack(historyLimit);
+         _undoStack = new ObjectStack(historyLimit);
+         _node = null;
+      }
+
+      [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
+      public void Undo()
+      {
+         _redoStack.Clear();
+         _undoStack.Clear();
+      }
+
+      public void Redo()
+      {
+         if (_node != null)
+         {
+            _node.Dispose();
+            _node = null;
+         }
+      }
+
+      /// <summary>
+      /// This returns the first item, in list order, that objects contains, or null if there is
+      /// none. Every item in the stack must be an AnnObject, or the cast throws.
+      /// </summary>
+      static AnnObject FindContainedObject(AnnObjectCollection objects, ObjectStack stack)
+      {
+         for (int i = 0; i < stack.Count; i++)
+         {
+            if (objects.Contains((AnnObject)stack.GetItemAt(i)))
+            {
+               return (AnnObject)stack.GetItemAt(i);
+            }
+         }
+
+         return null;
+      }
+
+      public void AddObject(AnnObjectCollection objects, AnnObject annObject)
+      {
+         // The top entry of the undo stack, or null when the undo stack is empty.
+         ObjectStack node = (_undoStack.Count > 0 ? (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1) : null);
+
+         if (node != null && node.Count > 0 || objects.Count == 0)
+         {
+            _undoStack.Clear();
+
+            if (_node != null)
+            {
+               _node.Dispose();
+               _node = null;
+            }
+         }
+
+         // The top group is reused only when it has items and none of them is already in objects.
+         ObjectStack top = (node != null && node.Count > 0 && FindContainedObject(objects, node) == null ? (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1) : null);
+         ObjectStack group = (ObjectStack)(top != null ? top.Peek() : null);
+
+         if (group == null)
+         {
+            group = new ObjectStack(_undoStack.ReadCount());
+            _undoStack.Push(group);
+         }
+
+         group.Push(annObject);
+         if (annObject != null)
+            group.Push(objects);
+      }
+
+      public AnnObject RemoveObject(AnnObjectCollection objects, AnnObject annObject)
+      {
+         // With an empty undo history, nothing is changed and null is returned.
+         if (_undoStack.Count <= 0)
+            return null;
+
+         if (_undoStack.Count > 0)
+         {
+            _redoStack.Clear();
+            if (_node != null)
+            {
+               _node.Dispose();
+               _node = null;
+            }
+         }
+
+         ObjectStack node = (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1);
+         AnnObject removedObject = FindContainedObject(objects, node);
+
+         _undoStack.Push(node);
+         _redoStack.Push(node);
+
+         if (_undoStack.Count > 0)
+         {
+            _node = CreateScope(objects, annObject);
+            return removedObject;
+         }
+
+         return null;
+      }
+
+      static ContainerScope CreateScope(AnnObjectCollection objects, AnnObject annObject)
+      {
+         return null;
+      }
+
+      public AnnObject ReplaceObject(AnnObjectCollection objects, AnnObject annObject)
+      {
+         // With an empty redo history, this returns null and leaves the stored scope untouched.
+         if (_redoStack.Count <= 0)
+            return null;
+
+         if (_node != null)
+         {
+            _node.Dispose();
+            _node = null;
+         }
+         return null;
+      }
+
+      public bool CanUndo()
+      {
+         return (_undoStack.Count > 0);
+      }
+
+      public bool CanRedo()
+      {
+         return (_redoStack.Count > 0);
+      }
+
+      /// <summary>
+      /// The redo stack's value is returned, which always matches the undo stack's, because
+      /// SetHistoryLimit updates both.
+      /// </summary>
+      public int HistoryLimit()
+      {
+         return _redoStack.ReadCount();
+      }
+
+      public void SetHistoryLimit(int limit)
+      {
+         _redoStack.SetCapacity(limit);
+         _undoStack.SetCapacity(limit);
+      }
+   }
+}
