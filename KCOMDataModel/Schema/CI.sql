@@ -1,0 +1,53 @@
+CREATE TABLE DOCINFO (
+    ID nvarchar PRIMARY KEY,
+    DOCUMENT_ID nvarchar,
+    PAGE_COUNT int NOT NULL
+);
+
+CREATE TABLE DOCPAGE (
+    ID nvarchar PRIMARY KEY,
+    DOCINFO_ID nvarchar REFERENCES DOCINFO (ID)
+);
+
+CREATE TABLE DOCUMENT_ITEM (
+    ID nvarchar PRIMARY KEY,
+    DOCUMENT_ID nvarchar,
+    DOCUMENT_NO nvarchar,
+    REVISION nvarchar,
+    GROUP_NO nvarchar,
+    ORIGINAL_FILE nvarchar,
+    RESULT_FILE nvarchar,
+    RESULT nvarchar
+);
+
+CREATE TABLE MARKUP_INFO (
+    ID nvarchar PRIMARY KEY,
+    DOCINFO_ID nvarchar REFERENCES DOCINFO (ID),
+    USER_ID nvarchar,
+    DESCRIPTION nvarchar,
+    CREATE_TIME datetime NOT NULL,
+    CONSOLIDATE int NOT NULL,
+    AVOID_CONSOLIDATE int NOT NULL,
+    PART_CONSOLIDATE int NOT NULL
+);
+
+CREATE TABLE MARKUP_INFO_VERSION (
+    ID nvarchar PRIMARY KEY,
+    MARKUPINFO_ID nvarchar REFERENCES MARKUP_INFO (ID),
+    CREATE_DATE datetime NOT NULL
+);
+
+CREATE TABLE MARKUP_DATA (
+    ID nvarchar PRIMARY KEY,
+    MARKUPINFO_VERSION_ID nvarchar REFERENCES MARKUP_INFO_VERSION (ID),
+    PAGENUMBER int NOT NULL,
+    DATA nvarchar,
+    DATA_TYPE int NOT NULL,
+    SYMBOL_ID nvarchar
+);
+
+CREATE TABLE MEMBER (
+    ID nvarchar PRIMARY KEY,
+    NAME nvarchar,
+    DEPARTMENT nvarchar
+);
