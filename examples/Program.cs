@@ -1,0 +1,13 @@
+using System;
+
+namespace Examples
+{
+    static class Program
+    {
+        static void Main()
+        {
+            CommonLibExample.Run();
+            AnnPackageExample.Run();
+        }
+    }
+}
