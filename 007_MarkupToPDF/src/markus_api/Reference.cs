@@ -26,7 +26,13 @@ namespace MarkupToPDF.markus_api
 		Success,
 
 		[EnumMember()]
-		Error
+		Error,
+
+		[EnumMember()]
+		Normal,
+
+		[EnumMember()]
+		Waitting
 	}
 
 	[GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]
@@ -49,7 +55,7 @@ namespace MarkupToPDF.markus_api
 	public interface ServiceDeepView
 	{
 		[OperationContract(Action = "urn:ServiceDeepView/GetSystemData", ReplyAction = "urn:ServiceDeepView/GetSystemDataResponse")]
-		CommonLib.KCOM_SystemInfo GetSystemData();
+		KCOM_SystemInfo GetSystemData();
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetFavoriteVP", ReplyAction = "urn:ServiceDeepView/GetFavoriteVPResponse")]
 		KCOMDataModel.DataModel.FAVORITE_DOC[] GetFavoriteVP(string PrjNo, string userID, string sharepointItemID);
@@ -67,25 +73,25 @@ namespace MarkupToPDF.markus_api
 		markus_api.FinalPDFResult SetFinalPDF(string ProjectNo, string DocInfoID, string MarkupInfoID, string CreateUserID);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetConversionState", ReplyAction = "urn:ServiceDeepView/GetConversionStateResponse")]
-		bool GetConversionState(CommonLib.KCOM_BasicParam param);
+		bool GetConversionState(KCOM_BasicParam param);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetVPRevisionHistory", ReplyAction = "urn:ServiceDeepView/GetVPRevisionHistoryResponse")]
 		markus_api.VPRevision[] GetVPRevisionHistory(string ProjectNo, string vpNo, string DocumentId);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetDocInfo", ReplyAction = "urn:ServiceDeepView/GetDocInfoResponse")]
-		KCOMDataModel.DataModel.DOCINFO GetDocInfo(CommonLib.KCOM_BasicParam param);
+		KCOMDataModel.DataModel.DOCINFO GetDocInfo(KCOM_BasicParam param);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetCheckSystemAdmin", ReplyAction = "urn:ServiceDeepView/GetCheckSystemAdminResponse")]
 		bool GetCheckSystemAdmin(string UserID);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetDocumentItemInfo", ReplyAction = "urn:ServiceDeepView/GetDocumentItemInfoResponse")]
-		KCOMDataModel.DataModel.DOCUMENT_ITEM GetDocumentItemInfo(CommonLib.KCOM_BasicParam param);
+		KCOMDataModel.DataModel.DOCUMENT_ITEM GetDocumentItemInfo(KCOM_BasicParam param);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetMarkupInfoItems", ReplyAction = "urn:ServiceDeepView/GetMarkupInfoItemsResponse")]
-		CommonLib.MLMarkupService.MarkupInfoItem[] GetMarkupInfoItems(string ProjectNo, string DocInfoId);
+		MarkupInfoItem[] GetMarkupInfoItems(string ProjectNo, string DocInfoId);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetSyncMarkupInfoItems", ReplyAction = "urn:ServiceDeepView/GetSyncMarkupInfoItemsResponse")]
-		CommonLib.MLMarkupService.MarkupInfoItem[] GetSyncMarkupInfoItems(string ProjectNo, string DocInfoId, string currentUser);
+		MarkupInfoItem[] GetSyncMarkupInfoItems(string ProjectNo, string DocInfoId, string currentUser);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetUserData", ReplyAction = "urn:ServiceDeepView/GetUserDataResponse")]
 		KCOMDataModel.DataModel.MEMBER[] GetUserData(string ProjectNo, string UserID);
@@ -100,7 +106,7 @@ namespace MarkupToPDF.markus_api
 		bool SetFavoriteVP(string prjNo, string userID, string groupNo, string docNo, string rev, int SavePageNo, string documentItemID, string VPDescription, markus_api.FAVORITE_FLAG flag);
 
 		[OperationContract(Action = "urn:ServiceDeepView/SaveMarkupData", ReplyAction = "urn:ServiceDeepView/SaveMarkupDataResponse")]
-		bool SaveMarkupData(CommonLib.MLMarkupService.MarkupInfoItem UserState, string project_no, string doc_id, string user_id, KCOMDataModel.DataModel.MARKUP_DATA[] mlmarkup_data);
+		bool SaveMarkupData(MarkupInfoItem UserState, string project_no, string doc_id, string user_id, KCOMDataModel.DataModel.MARKUP_DATA[] mlmarkup_data);
 
 		[OperationContract(Action = "urn:ServiceDeepView/SaveSymbol", ReplyAction = "urn:ServiceDeepView/SaveSymbolResponse")]
 		bool SaveSymbol(KCOMDataModel.DataModel.SYMBOL_PRIVATE symbol_private);
@@ -157,7 +163,7 @@ namespace MarkupToPDF.markus_api
 		KCOMDataModel.DataModel.MARKUP_DATA[] GetMarkupDataList(string project_no, string _versionid);
 
 		[OperationContract(Action = "urn:ServiceDeepView/Consolidate", ReplyAction = "urn:ServiceDeepView/ConsolidateResponse")]
-		bool Consolidate(string project_no, string _user_id, string _doc_id, CommonLib.MLMarkupService.MarkupInfoItem[] markupInfoItems);
+		bool Consolidate(string project_no, string _user_id, string _doc_id, MarkupInfoItem[] markupInfoItems);
 
 		[OperationContract(Action = "urn:ServiceDeepView/GetMember", ReplyAction = "urn:ServiceDeepView/GetMemberResponse")]
 		KCOMDataModel.DataModel.MEMBER GetMember(string project_no, string user_id);

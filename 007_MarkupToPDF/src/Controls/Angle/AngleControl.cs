@@ -16,7 +16,7 @@ namespace MarkupToPDF.Controls.Angle
 
         public static readonly DependencyProperty AngleValueProperty = DependencyProperty.Register("AngleValue", typeof(string), typeof(AngleControl), new PropertyMetadata(null));
 
-        public static readonly DependencyProperty MarginValueProperty = DependencyProperty.Register("instanceMargin", typeof(Thickness), typeof(AngleControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty MarginValueProperty = DependencyProperty.Register("instanceMargin", typeof(Thickness), typeof(AngleControl), new PropertyMetadata(new Thickness(0)));
         public static readonly DependencyProperty StartPointProperty = DependencyProperty.Register("StartPoint", typeof(Point), typeof(AngleControl), new PropertyMetadata(new Point(0, 0), new PropertyChangedCallback(PointValueChanged)));
         public static readonly DependencyProperty EndPointProperty = DependencyProperty.Register("EndPoint", typeof(Point), typeof(AngleControl), new PropertyMetadata(new Point(100, 100), new PropertyChangedCallback(PointValueChanged)));
 

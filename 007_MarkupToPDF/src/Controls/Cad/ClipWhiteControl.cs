@@ -11,9 +11,7 @@ using System.IO;
 using System.ComponentModel;
 using MarkupToPDF.Controls.Common;
 using MarkupToPDF.Common;
-using SvgConverter.Utilities;
 using MarkupToPDF.Serialize.Core;
-using MarkupToPDF.Controls.Segment;
 
 namespace MarkupToPDF.Controls.Cad
 {

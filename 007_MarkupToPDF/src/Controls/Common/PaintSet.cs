@@ -1,12 +1,14 @@
 namespace MarkupToPDF.Controls.Common
 {
 	/// <summary>
-	/// Fill mode for shapes: none, solid fill or hatch.
+	/// Fill mode for shapes: none, solid fill, hatch, check or X.
 	/// </summary>
 	public enum PaintSet
 	{
 		None,
 		Fill,
-		Hatch
+		Hatch,
+		Check,
+		X
 	}
 }

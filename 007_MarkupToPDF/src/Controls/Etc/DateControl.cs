@@ -35,10 +35,10 @@ namespace MarkupToPDF.Controls.Etc
             DependencyProperty.Register("OverViewPathData", typeof(Geometry), typeof(DateControl), null);
 
         public static readonly DependencyProperty OverViewStartPointProperty =
-            DependencyProperty.Register("OverViewStartPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(null));
+            DependencyProperty.Register("OverViewStartPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(new Point(0, 0)));
 
         public static readonly DependencyProperty OverViewEndPointProperty =
-            DependencyProperty.Register("OverViewEndPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(null));
+            DependencyProperty.Register("OverViewEndPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(new Point(0, 0)));
 
         public static readonly DependencyProperty TextProperty =
             DependencyProperty.Register("Text", typeof(string), typeof(DateControl), new PropertyMetadata(null));

@@ -162,10 +162,10 @@ namespace MarkupToPDF.Controls.Text
             DependencyProperty.Register("OverViewPathData", typeof(Geometry), typeof(ArrowTextControl), null);
 
         public static readonly DependencyProperty OverViewStartPointProperty =
-            DependencyProperty.Register("OverViewStartPoint", typeof(Point), typeof(ArrowTextControl), new PropertyMetadata(null));
+            DependencyProperty.Register("OverViewStartPoint", typeof(Point), typeof(ArrowTextControl), new PropertyMetadata(new Point(0, 0)));
 
         public static readonly DependencyProperty OverViewEndPointProperty =
-            DependencyProperty.Register("OverViewEndPoint", typeof(Point), typeof(ArrowTextControl), new PropertyMetadata(null));
+            DependencyProperty.Register("OverViewEndPoint", typeof(Point), typeof(ArrowTextControl), new PropertyMetadata(new Point(0, 0)));
 
         public static readonly DependencyProperty TextBoxVisibilityProperty =
             DependencyProperty.Register("TextBoxVisibility", typeof(Visibility), typeof(ArrowTextControl), new PropertyMetadata(Visibility.Visible, OnTextBoxVisibilityChanged));
