@@ -21,6 +21,7 @@ namespace KCOMDataModel.DataModel
         static CIEntities()
         {
             EntitySchemaResources.Register();
+            CharIndexFunction.Register();
         }
 
         public CIEntities(string connectionString) : base(connectionString, "CIEntities")

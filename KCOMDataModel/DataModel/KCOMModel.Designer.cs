@@ -18,6 +18,7 @@ namespace KCOMDataModel.DataModel
         static KCOMEntities()
         {
             EntitySchemaResources.Register();
+            CharIndexFunction.Register();
         }
 
         public KCOMEntities(string connectionString) : base(connectionString, "KCOMEntities")
