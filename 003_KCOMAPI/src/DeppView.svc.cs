@@ -1,6 +1,5 @@
 using IFinalPDF;
 using IKCOM;
-using KACT.API;
 using KCOMDataModel.Common;
 using KCOMDataModel.DataModel;
 using MARKUS;
@@ -13,7 +12,6 @@ using System.Text;
 using System.Windows;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Channels;
-using KCOMDataModel.Exceptions;
 
 namespace KCOM_API
 {
@@ -74,8 +72,8 @@ namespace KCOM_API
         [System.ServiceModel.OperationContract]
         public List<Rect> GetCompareRect(string projectNo, string originDocItem_ID, string targetDocItem_ID, string originPageNo, string targetPageNo)
         {
-            string tilePath1 = string.Format("http://cloud.example:5977/TileSource/{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(originDocItem_ID) / 100).ToString(), originDocItem_ID, originPageNo);
-            string tilePath2 = string.Format("http://cloud.example:5977/TileSource/{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(targetDocItem_ID) / 100).ToString(), targetDocItem_ID, targetPageNo);
+            string tilePath1 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(originDocItem_ID) / 100).ToString(), originDocItem_ID, originPageNo);
+            string tilePath2 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(targetDocItem_ID) / 100).ToString(), targetDocItem_ID, targetPageNo);
 
             CompareLib compare = new CompareLib();
 
@@ -143,7 +141,7 @@ namespace KCOM_API
                         ChannelServices.RegisterChannel(chan, false);
                         using (var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString()))
                         {
-                            rem = (IFinalPDF.RemFinalPDFObject)Activator.GetObject(typeof(IFinalPDF.RemFinalPDFObject), "tcp://192.168.0.67:9092/remFinalPDF");
+                            rem = (IFinalPDF.RemFinalPDFObject)Activator.GetObject(typeof(IFinalPDF.RemFinalPDFObject), System.Configuration.ConfigurationManager.AppSettings["FinalPDFServerUrl"]);
                         }
 
                         result = rem.SetFinalPDF(ProjectNo, FinalID);
