@@ -24,7 +24,7 @@ namespace KCOMDataModel.Common
         {
             return new EntityConnectionStringBuilder
             {
-                Metadata = string.Format("res://*/{0}.csdl|res://*/{0}.ssdl|res://*/{0}.msl", model),
+                Metadata = string.Format("res://KCOMDataModel/{0}.csdl|res://KCOMDataModel/{0}.ssdl|res://KCOMDataModel/{0}.msl", model),
                 Provider = "System.Data.SQLite",
                 ProviderConnectionString = "Data Source=" + file + ";DateTimeFormat=ISO8601;DateTimeKind=Unspecified"
             };
