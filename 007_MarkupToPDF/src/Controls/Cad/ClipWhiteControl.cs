@@ -187,7 +187,7 @@ namespace MarkupToPDF.Controls.Cad
         /// <summary>
         /// 컨트롤의 타입 
         /// </summary>
-        public ControlType ControlType
+        public override ControlType ControlType
         {
             get { return (ControlType)GetValue(ControlTypeProperty); }
             set
@@ -207,7 +207,7 @@ namespace MarkupToPDF.Controls.Cad
         /// <summary>
         /// 스트로크 컬러 
         /// </summary>
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get { return (SolidColorBrush)GetValue(StrokeColorProperty); }
             set
@@ -324,7 +324,7 @@ namespace MarkupToPDF.Controls.Cad
             }
         }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get { return (double)GetValue(AngleProperty); }
             set
@@ -539,7 +539,7 @@ namespace MarkupToPDF.Controls.Cad
         /// PointSet must hold at least four points, in the order Start, LeftBottom, End, TopRight.
         /// The default empty list makes the indexing throw.
         /// </summary>
-        public void updateControl()
+        public override void UpdateControl()
         {
             StartPoint = new Point(PointSet[0].X, PointSet[0].Y);
             LeftBottomPoint = new Point(PointSet[1].X, PointSet[1].Y);
@@ -597,13 +597,13 @@ namespace MarkupToPDF.Controls.Cad
             TopRightPoint = new Point(EndPoint.X, StartPoint.Y);
             // PointSet is replaced with a new list rather than added to, because the registered
             // default list is one object shared by every instance. The order Start, LeftBottom,
-            // End, TopRight is the order updateControl and SetRectPath rely on.
+            // End, TopRight is the order UpdateControl and SetRectPath rely on.
             PointSet = new List<Point>()
             {
                 StartPoint,LeftBottomPoint,EndPoint,TopRightPoint
             };
 
-            updateControl();
+            UpdateControl();
 
         }
 
@@ -654,6 +654,7 @@ namespace MarkupToPDF.Controls.Cad
                 serObj.EndPoint = this.EndPoint;
                 serObj.LB = this.LeftBottomPoint;
                 serObj.TR = this.TopRightPoint;
+                serObj.Angle = this.CommentAngle;
                 serObj.DashSize = this.DashSize;
                 serObj.Opac = this.Opacity;
                 serObj.Name = this.GetType().Name.ToString();

@@ -67,7 +67,7 @@ namespace MarkupToPDF.Controls.Cad
         public static readonly DependencyProperty DashSizeProperty = DependencyProperty.Register("DashSize", typeof(DoubleCollection), typeof(CoordinateControl),
                      new PropertyMetadata(new DoubleCollection() { 1, 1 }, PointValueChanged));
 
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get { return (SolidColorBrush)GetValue(StrokeColorProperty); }
             set
@@ -285,7 +285,7 @@ namespace MarkupToPDF.Controls.Cad
             }
         }
 
-        public ControlType ControlType
+        public override ControlType ControlType
         {
             get { return (ControlType)GetValue(ControlTypeProperty); }
             set
@@ -297,7 +297,7 @@ namespace MarkupToPDF.Controls.Cad
 
         public List<Point> PointSet { get { return (List<Point>)GetValue(PointSetProperty); } set { SetValue(PointSetProperty, value); } }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get { return (Double)GetValue(AngleProperty); }
             set
@@ -478,7 +478,7 @@ namespace MarkupToPDF.Controls.Cad
             Base_RectPath.Focus();
         }
 
-        public void updateControl()
+        public override void UpdateControl()
         {
             // PointSet must hold at least four points, in the order Start, LeftBottom, End,
             // TopRight, the same order OnCreatingMouseMove builds it in. Fewer points throw
@@ -531,10 +531,10 @@ namespace MarkupToPDF.Controls.Cad
             LeftBottomPoint = new Point(StartPoint.X, EndPoint.Y);
             TopRightPoint = new Point(EndPoint.X, StartPoint.Y);
 
-            // Each of the four point setters fires PointValueChanged, so updateControl may redraw
+            // Each of the four point setters fires PointValueChanged, so UpdateControl may redraw
             // the path up to four times per mouse move.
             PointSet = new List<Point>() { StartPoint, LeftBottomPoint, EndPoint, TopRightPoint };
-            updateControl();
+            UpdateControl();
         }
 
         /// <summary>
@@ -574,6 +574,7 @@ namespace MarkupToPDF.Controls.Cad
                 tempS_text.EndPoint = this.EndPoint;
                 tempS_text.LB = this.LeftBottomPoint;
                 tempS_text.TR = this.TopRightPoint;
+                tempS_text.Angle = this.CommentAngle;
                 tempS_text.DashSize = this.DashSize;
                 tempS_text.Opac = this.Opacity;
                 // The type name comes from the runtime type, so a derived class writes its own

@@ -299,7 +299,7 @@ namespace MarkupToPDF.Controls.Cad
         /// <summary>
         /// 테두리 선 색상
         /// </summary>
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get
             {
@@ -376,7 +376,7 @@ namespace MarkupToPDF.Controls.Cad
         /// <summary>
         /// 제어타입
         /// </summary>
-        public ControlType ControlType
+        public override ControlType ControlType
         {
             get
             {
@@ -450,7 +450,7 @@ namespace MarkupToPDF.Controls.Cad
             }
         }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get
             {
@@ -668,7 +668,7 @@ namespace MarkupToPDF.Controls.Cad
         /// Copies PointSet[0] to [3] into the corner properties. PointSet needs at least four
         /// points, or the indexer throws.
         /// </summary>
-        public void updateControl()
+        public override void UpdateControl()
         {
             this.StartPoint = new Point(this.PointSet[0].X, this.PointSet[0].Y);
             this.LeftBottomPoint = new Point(this.PointSet[1].X, this.PointSet[1].Y);
@@ -710,10 +710,10 @@ namespace MarkupToPDF.Controls.Cad
             EndPoint = bShiftKeyPressed ? GetSquareEndPoint(StartPoint, pt) : pt;
             LeftBottomPoint = new Point(StartPoint.X, EndPoint.Y);
             TopRightPoint = new Point(EndPoint.X, StartPoint.Y);
-            // PointSet must keep the order Start, LeftBottom, End, TopRight, because updateControl
+            // PointSet must keep the order Start, LeftBottom, End, TopRight, because UpdateControl
             // reads it back by index.
             PointSet = new List<Point>() { StartPoint, LeftBottomPoint, EndPoint, TopRightPoint };
-            updateControl();
+            UpdateControl();
 
         }
 
@@ -768,6 +768,7 @@ namespace MarkupToPDF.Controls.Cad
                 output.EndPoint = this.EndPoint;
                 output.LB = this.LeftBottomPoint;
                 output.TR = this.TopRightPoint;
+                output.Angle = this.CommentAngle;
                 output.DashSize = this.DashSize;
                 output.Opac = Opacity;
                 output.Name = this.GetType().Name.ToString();

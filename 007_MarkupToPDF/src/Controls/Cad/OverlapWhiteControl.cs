@@ -99,7 +99,7 @@ namespace MarkupToPDF.Controls.Cad
             set { SetValue(mousemodeProperty, value); OnPropertyChanged("mousemode"); }
         }       
 
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get { return (SolidColorBrush)GetValue(StrokeColorProperty); }
             set { SetValue(StrokeColorProperty, value); OnPropertyChanged("StrokeColor"); }
@@ -186,7 +186,7 @@ namespace MarkupToPDF.Controls.Cad
             set { SetValue(IsSelectedProperty, value); OnPropertyChanged("IsSelected"); }
         }
 
-        public ControlType ControlType
+        public override ControlType ControlType
         {
             get { return (ControlType)GetValue(ControlTypeProperty); }
             set { SetValue(ControlTypeProperty, value); OnPropertyChanged("ControlType"); }
@@ -221,7 +221,7 @@ namespace MarkupToPDF.Controls.Cad
         }
 
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get { return (double)GetValue(AngleProperty); }
             set { if (CommentAngle == value) { return; } SetValue(AngleProperty, value); }
@@ -428,7 +428,7 @@ namespace MarkupToPDF.Controls.Cad
         /// PointSet must hold at least four points in corner order; fewer throws
         /// ArgumentOutOfRangeException. Each assignment below triggers its own rebuild.
         /// </summary>
-        public void updateControl()
+        public override void UpdateControl()
         {
             StartPoint = new Point(PointSet[0].X, PointSet[0].Y);
             LeftBottomPoint = new Point(PointSet[1].X, PointSet[1].Y);
@@ -468,9 +468,9 @@ namespace MarkupToPDF.Controls.Cad
 
             LeftBottomPoint = new Point(StartPoint.X, EndPoint.Y);
             TopRightPoint = new Point(EndPoint.X, StartPoint.Y);
-            // A new list in the order updateControl reads: start, left-bottom, end, top-right.
+            // A new list in the order UpdateControl reads: start, left-bottom, end, top-right.
             PointSet = new List<Point>() { StartPoint, LeftBottomPoint, EndPoint, TopRightPoint };
-            updateControl();
+            UpdateControl();
         }
 
         /// <summary>
@@ -514,6 +514,7 @@ namespace MarkupToPDF.Controls.Cad
                 comment.EndPoint = this.EndPoint;
                 comment.LB = this.LeftBottomPoint;
                 comment.TR = this.TopRightPoint;
+                comment.Angle = this.CommentAngle;
                 comment.DashSize = this.DashSize;
                 comment.Opac = this.Opacity;
                 comment.Name = this.GetType().Name.ToString();

@@ -199,7 +199,7 @@ namespace MarkupToPDF.Controls.Etc
             }
         }
 
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get { return (SolidColorBrush)this.GetValue(StrokeColorProperty); }
             set
@@ -519,6 +519,7 @@ namespace MarkupToPDF.Controls.Etc
                 obj.LB = this.LeftBottomPoint;
                 obj.TR = this.TopRightPoint;
                 obj.Opac = this.Opacity;
+                obj.Memo = this.Memo;
                 obj.Name = this.GetType().Name.ToString();
                 // The "|DZ|" prefix marks the text as compressed JSON, so it can be told apart
                 // when read back.

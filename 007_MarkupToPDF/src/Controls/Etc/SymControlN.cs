@@ -62,7 +62,7 @@ namespace MarkupToPDF.Controls.Etc
         public static readonly DependencyProperty StrokeColorProperty =
             DependencyProperty.Register("StrokeColor", typeof(SolidColorBrush), typeof(SymControlN), new PropertyMetadata(new SolidColorBrush(Colors.Red)));
 
-        public SolidColorBrush StrokeColor
+        public override SolidColorBrush StrokeColor
         {
             get
             {
@@ -495,6 +495,7 @@ namespace MarkupToPDF.Controls.Etc
                 aResult.LB = this.LeftBottomPoint;
                 aResult.TR = this.TopRightPoint;
                 aResult.Opac = this.Opacity;
+                aResult.Memo = this.Memo;
                 aResult.Name = this.GetType().Name.ToString();
                 return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(aResult));
             }
@@ -514,6 +515,7 @@ namespace MarkupToPDF.Controls.Etc
                     TopRightPoint = aResult.TR,
                     Opacity = aResult.Opac,
                     PathXathData = aResult.DBData,
+                    UserID = aResult.UserID,
                     Memo = aResult.Memo
 
                 };

@@ -686,6 +686,7 @@ namespace MarkupToPDF.Controls.Line
                     Opacity = obj.Opac,
                     StrokeColor = brush,
                     UserID = obj.UserID,
+                    Memo = obj.Memo,
                     LineSize = System.Convert.ToDouble(Split.First()),
                 };
             }

@@ -55,7 +55,7 @@ namespace MarkupToPDF.Controls.Polygon
         public static readonly DependencyProperty CenterYProperty = DependencyProperty.Register("CenterY", typeof(double), typeof(CloudControl), (PropertyMetadata)new PropertyMetadata((object)0.0, new PropertyChangedCallback(CloudControl.OnCenterXYChanged)));
         public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(CloudControl), (PropertyMetadata)new FrameworkPropertyMetadata((object)false, new PropertyChangedCallback(CloudControl.IsSelectedChanged)));
         public static readonly DependencyProperty ControlTypeProperty = DependencyProperty.Register("ControlType", typeof(ControlType), typeof(CloudControl), (PropertyMetadata)new FrameworkPropertyMetadata((object)ControlType.PolygonCloud));
-        public static readonly DependencyProperty OverViewPathDataProperty = DependencyProperty.Register("OverViewPathData", typeof(Geometry), typeof(ControlType), (PropertyMetadata)null);
+        public static readonly DependencyProperty OverViewPathDataProperty = DependencyProperty.Register("OverViewPathData", typeof(Geometry), typeof(CloudControl), (PropertyMetadata)null);
         public static readonly DependencyProperty CanvasXProperty = DependencyProperty.Register("CanvasX", typeof(double), typeof(CloudControl), (PropertyMetadata)new PropertyMetadata((object)0.0, new PropertyChangedCallback(CloudControl.OnSetCansvasChanged)));
         public static readonly DependencyProperty CanvasYProperty = DependencyProperty.Register("CanvasY", typeof(double), typeof(CloudControl), (PropertyMetadata)new PropertyMetadata((object)0.0, new PropertyChangedCallback(CloudControl.OnSetCansvasChanged)));
         public List<Point> _pointSet;

@@ -274,7 +274,7 @@ namespace MarkupToPDF.Controls.Polygon
             }
         }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get { return (double)GetValue(AngleProperty); }
             set

@@ -287,7 +287,7 @@ namespace MarkupToPDF.Controls.Shape
             }
         }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get { return (double)GetValue(AngleProperty); }
             set

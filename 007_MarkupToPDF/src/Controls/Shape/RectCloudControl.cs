@@ -49,7 +49,7 @@ namespace MarkupToPDF.Controls.Shape
             }
         }
 
-        public double CommentAngle
+        public override double CommentAngle
         {
             get
             {
@@ -480,7 +480,7 @@ namespace MarkupToPDF.Controls.Shape
         #endregion
         #region region
 
-        public static readonly System.Windows.DependencyProperty mousemodeProperty = System.Windows.DependencyProperty.Register("mousemode", typeof(MouseMode), typeof(RectangleControl), new System.Windows.PropertyMetadata(MouseMode.None, PointValueChanged));
+        public static readonly System.Windows.DependencyProperty mousemodeProperty = System.Windows.DependencyProperty.Register("mousemode", typeof(MouseMode), typeof(RectCloudControl), new System.Windows.PropertyMetadata(MouseMode.None, PointValueChanged));
         public MouseMode mousemode
         {
             get

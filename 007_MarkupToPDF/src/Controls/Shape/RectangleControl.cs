@@ -36,7 +36,7 @@ namespace MarkupToPDF.Controls.Shape
 
         // 마우스의 현재상태
         public static readonly DependencyProperty mousemodeProperty =
-          DependencyProperty.Register("mousemode", typeof(MouseMode), typeof(RectCloudControl),
+          DependencyProperty.Register("mousemode", typeof(MouseMode), typeof(RectangleControl),
           new PropertyMetadata(MouseMode.None, new PropertyChangedCallback(PointValueChanged)));
         public MouseMode mousemode
         {
@@ -323,7 +323,7 @@ namespace MarkupToPDF.Controls.Shape
 		/// <summary>
 		/// 각도
 		/// </summary>
-		public double CommentAngle
+		public override double CommentAngle
 		{
 			get { return (double)GetValue(AngleProperty); }
 			set 
@@ -700,6 +700,7 @@ namespace MarkupToPDF.Controls.Shape
 				obj.EndPoint = EndPoint;
 				obj.LB = LeftBottomPoint;
 				obj.TR = TopRightPoint;
+				obj.Angle = CommentAngle;
 
                 obj.DashSize = DashSize;
 

@@ -236,7 +236,7 @@ namespace MarkupToPDF.Controls.Shape
 
 		#region TRI CENTER POINT
 
-		public double CommentAngle
+		public override double CommentAngle
 		{
 			get { return (double)GetValue(AngleProperty); }
 			set

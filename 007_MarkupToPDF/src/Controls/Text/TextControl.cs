@@ -89,7 +89,7 @@ namespace MarkupToPDF.Controls.Text
         // 구름형태로 변할 데이터
         public static readonly DependencyProperty PathDataProperty = DependencyProperty.Register("PathData", typeof(Geometry), typeof(TextControl));
         public static readonly DependencyProperty PathDataInnerProperty = DependencyProperty.Register("PathDataInner", typeof(Geometry), typeof(TextControl));
-        public static readonly DependencyProperty OverViewPathDataProperty = DependencyProperty.Register("OverViewPathDataProperty", typeof(Geometry), typeof(TextControl));
+        public static readonly DependencyProperty OverViewPathDataProperty = DependencyProperty.Register("OverViewPathData", typeof(Geometry), typeof(TextControl));
 
         // 텍스트 스타일
         public static readonly DependencyProperty TextStyleProperty = DependencyProperty.Register("TextStyle", typeof(FontStyle), typeof(TextControl), new PropertyMetadata(FontStyles.Normal));
@@ -1286,6 +1286,7 @@ namespace MarkupToPDF.Controls.Text
                     CommentAngle = _S_Text.Angle,
                     PointSet = _S_Text.PointSet,
                     Opacity = _S_Text.Opac,
+                    Memo = _S_Text.Memo,
                     TextFamily = new FontFamily(_S_Text.fontConfig[0]),
                     TextStyle = MarkupToPDF.Common.StringToFont.ConFontStyle(_S_Text.fontConfig[1]),
                     TextWeight = MarkupToPDF.Common.StringToFont.ConFontWeight(_S_Text.fontConfig[2])
