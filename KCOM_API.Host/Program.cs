@@ -42,6 +42,9 @@ namespace KCOM_API.Host
             var host = new ServiceDeepViewHost(typeof(ServiceDeepView), baseAddress);
             host.AddServiceEndpoint(typeof(ServiceDeepView), new BasicHttpBinding(BasicHttpSecurityMode.None), "ServiceDeepView.svc");
             host.Open();
+            // Mono's Open leaves an ambient transaction on the calling thread: clear it, or the caller's later
+            // database work enlists in it and is never committed.
+            System.Transactions.Transaction.Current = null;
             return host;
         }
 
