@@ -125,10 +125,12 @@ namespace Tests
     public class ServiceDeepViewTests : IClassFixture<ServiceFixture>
     {
         private readonly ServiceDeepViewClient client;
+        private readonly string baseAddress;
 
         public ServiceDeepViewTests(ServiceFixture fixture)
         {
             client = fixture.Client;
+            baseAddress = fixture.BaseAddress;
         }
 
         private static KCOM_BasicParam Param(string documentID) => new KCOM_BasicParam { projectNo = "P1", documentID = documentID };
@@ -274,6 +276,26 @@ namespace Tests
             Assert.Equal(2L, Ci("SELECT COUNT(*) FROM MARKUP_INFO WHERE DOCINFO_ID = 'X1'"));
             Assert.Equal(0L, Ci("SELECT COUNT(*) FROM MARKUP_INFO_VERSION WHERE MARKUPINFO_ID = 'X1M1'"));
             Assert.Equal(0L, Ci("SELECT COUNT(*) FROM MARKUP_DATA WHERE ID = 'X1M1D'"));
+        }
+
+        [Fact]
+        public void GetSignFetchesTheMembersStoredSignatureFromTheService()
+        {
+            // The client's internal and external addresses are both this machine, so whichever one the host check
+            // picks, the rewritten address stays the service's.
+            string port = new Uri(baseAddress).Port.ToString();
+            Settings.Write("MARKUS.ini", $"[BaseClientAddress]\nURL={baseAddress}\n[Internal]\nIP=127.0.0.1\n[External]\nIP=127.0.0.1\n" +
+                $"[PortForwarding]\nHUB={port}:{port}\nRESOURCE={port}:{port}\nBASE={port}:{port}\n");
+            using (var bitmap = new Bitmap(40, 20))
+            using (var png = new MemoryStream())
+            {
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                Ci("INSERT INTO SIGN_INFO VALUES ('kim', @p0)", Convert.ToBase64String(png.ToArray()));
+            }
+
+            using (var sign = new Bitmap(new MemoryStream(Convert.FromBase64String(MarkupToPDF.Common.GetUserSign.GetSign("kim", "P1")))))
+                Assert.Equal((40, 20), (sign.Width, sign.Height));
+            Assert.Null(MarkupToPDF.Common.GetUserSign.GetSign("lee", "P1"));
         }
 
         [Fact]

@@ -526,5 +526,32 @@ namespace KCOM_API
             return result;
 
         }
+
+        [System.ServiceModel.OperationContract]
+        public string GetSignData(string project_no, string user_id)
+        {
+            string result = null;
+            try
+            {
+                using (var entity = new CIEntities(KCOMDataModel.Common.ConnectStringBuilder.ProjectCIConnectString(project_no).ToString()))
+                {
+                    var sign = entity.SIGN_INFO.Where(info => info.MEMBER_USER_ID == user_id).FirstOrDefault();
+                    if (sign != null)
+                    {
+                        result = sign.SIGN_STR;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine("GetSignData Error : " + ex);
+            }
+            finally
+            {
+                GC.Collect(2);
+            }
+
+            return result;
+        }
     }
 }

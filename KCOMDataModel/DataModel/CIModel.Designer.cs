@@ -106,6 +106,19 @@ namespace KCOMDataModel.DataModel
             }
         }
         private ObjectSet<MEMBER> _MEMBER;
+
+        public ObjectSet<SIGN_INFO> SIGN_INFO
+        {
+            get
+            {
+                if ((_SIGN_INFO == null))
+                {
+                    _SIGN_INFO = base.CreateObjectSet<SIGN_INFO>("SIGN_INFO");
+                }
+                return _SIGN_INFO;
+            }
+        }
+        private ObjectSet<SIGN_INFO> _SIGN_INFO;
     }
 
     [EdmEntityTypeAttribute(NamespaceName="CIModel", Name="DOCINFO")]
@@ -806,5 +819,49 @@ namespace KCOMDataModel.DataModel
             }
         }
         private global::System.String _DEPARTMENT;
+    }
+
+    [EdmEntityTypeAttribute(NamespaceName="CIModel", Name="SIGN_INFO")]
+    [Serializable()]
+    [DataContractAttribute(IsReference=true)]
+    public partial class SIGN_INFO : EntityObject
+    {
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public global::System.String MEMBER_USER_ID
+        {
+            get
+            {
+                return _MEMBER_USER_ID;
+            }
+            set
+            {
+                if (_MEMBER_USER_ID != value)
+                {
+                    ReportPropertyChanging("MEMBER_USER_ID");
+                    _MEMBER_USER_ID = StructuralObject.SetValidValue(value, false);
+                    ReportPropertyChanged("MEMBER_USER_ID");
+                }
+            }
+        }
+        private global::System.String _MEMBER_USER_ID;
+
+        /// <summary>The member's signature image as Base64 text.</summary>
+        [EdmScalarPropertyAttribute(IsNullable=true)]
+        [DataMemberAttribute()]
+        public global::System.String SIGN_STR
+        {
+            get
+            {
+                return _SIGN_STR;
+            }
+            set
+            {
+                ReportPropertyChanging("SIGN_STR");
+                _SIGN_STR = StructuralObject.SetValidValue(value, true);
+                ReportPropertyChanged("SIGN_STR");
+            }
+        }
+        private global::System.String _SIGN_STR;
     }
 }

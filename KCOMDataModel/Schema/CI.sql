@@ -51,3 +51,8 @@ CREATE TABLE MEMBER (
     NAME nvarchar,
     DEPARTMENT nvarchar
 );
+
+CREATE TABLE SIGN_INFO (
+    MEMBER_USER_ID nvarchar PRIMARY KEY,
+    SIGN_STR nvarchar
+);
