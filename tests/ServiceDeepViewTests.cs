@@ -24,13 +24,13 @@ namespace Tests
         public readonly ServiceDeepViewClient Client;
         private readonly ServiceHost host;
         private readonly Process tileServer;
+        private readonly string tiles = Path.Combine(Path.GetTempPath(), "tiles" + Guid.NewGuid().ToString("N"));
 
         public ServiceFixture()
         {
             CreateDatabase(Kcom, "KCOM.sql");
             CreateDatabase(Ci, "CI.sql");
 
-            string tiles = Path.Combine(Path.GetTempPath(), "tiles" + Guid.NewGuid().ToString("N"));
             WriteTile(Path.Combine(tiles, "TileSource/P1_Tile/0/1/1.cmp"), changed: false);
             WriteTile(Path.Combine(tiles, "TileSource/P1_Tile/0/2/1.cmp"), changed: true);
             int tilePort = new Uri(ConfigurationManager.AppSettings["TileSourceUrl"]).Port;
@@ -119,6 +119,7 @@ namespace Tests
             host.Abort();
             tileServer.Kill();
             tileServer.WaitForExit();
+            Directory.Delete(tiles, true);
         }
     }
 
