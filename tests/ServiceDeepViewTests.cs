@@ -56,7 +56,7 @@ namespace Tests
         public static string Kcom => ConfigurationManager.AppSettings["KCOMDatabase"];
         public static string Ci => string.Format(ConfigurationManager.AppSettings["CIDatabase"], "P1");
 
-        /// <summary>Runs one statement on a database file, values passed as @p0, @p1, ...; returns the first value it selects.</summary>
+        /// <summary>Runs SQL on a database file, values passed as @p0, @p1, ...; a SELECT returns its first value.</summary>
         public static object Sql(string database, string sql, params object[] values)
         {
             using (var connection = new SQLiteConnection("Data Source=" + database))
