@@ -76,56 +76,21 @@ namespace MarkupToPDF.Serialize.S_Control
         public PaintSet PaintState { get; set; }
     }
 
-    public class S_ClipWhiteControl : S_BaseControl
+    // The white and coordinate boxes store the same form as the rectangle.
+    public class S_ClipWhiteControl : S_RectControl
     {
-        public string TransformPoint { get; set; }
-        public string SizeSet { get; set; }
-        public string StrokeColor { get; set; }
-        public double Angle { get; set; }
-        public DoubleCollection DashSize { get; set; }
-        public string FillColor { get; set; }
-        public Point LB { get; set; }
-        public Point TR { get; set; }
-        public PaintSet PaintState { get; set; }
     }
 
-    public class S_CoordinateControl : S_BaseControl
+    public class S_CoordinateControl : S_RectControl
     {
-        public string TransformPoint { get; set; }
-        public string SizeSet { get; set; }
-        public string StrokeColor { get; set; }
-        public double Angle { get; set; }
-        public DoubleCollection DashSize { get; set; }
-        public string FillColor { get; set; }
-        public Point LB { get; set; }
-        public Point TR { get; set; }
-        public PaintSet PaintState { get; set; }
     }
 
-    public class S_InsideWhiteControl : S_BaseControl
+    public class S_InsideWhiteControl : S_RectControl
     {
-        public string TransformPoint { get; set; }
-        public string SizeSet { get; set; }
-        public string StrokeColor { get; set; }
-        public double Angle { get; set; }
-        public DoubleCollection DashSize { get; set; }
-        public string FillColor { get; set; }
-        public Point LB { get; set; }
-        public Point TR { get; set; }
-        public PaintSet PaintState { get; set; }
     }
 
-    public class S_OverlapWhiteControl : S_BaseControl
+    public class S_OverlapWhiteControl : S_RectControl
     {
-        public string TransformPoint { get; set; }
-        public string SizeSet { get; set; }
-        public string StrokeColor { get; set; }
-        public double Angle { get; set; }
-        public DoubleCollection DashSize { get; set; }
-        public string FillColor { get; set; }
-        public Point LB { get; set; }
-        public Point TR { get; set; }
-        public PaintSet PaintState { get; set; }
     }
 
     public class S_RectControl : S_BaseControl
