@@ -8,7 +8,7 @@ namespace Examples
     {
         public string FriendlyName { get { return "Shapes"; } }
         public string Description { get { return "Line and rectangle"; } }
-        public string Author { get { return "MARKUS"; } }
+        public string Author { get { return "Example Shapes Team"; } }
 
         public AnnAutomationObject[] GetAutomationObjects()
         {

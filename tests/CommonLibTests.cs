@@ -58,7 +58,7 @@ namespace Tests
         [Fact]
         public void ConnectionStringIsDecryptedAndAWrongKeyFails()
         {
-            const string plain = "Data Source=markus;Initial Catalog=KCOM";
+            const string plain = "Data Source=dbserver01;Initial Catalog=KCOM";
             Settings.Write("FinalService.ini", "[ConnectionString]\nSTRING=" + Encrypt(plain, "YOUR_DECRYPTION_KEY") + "\n");
             Assert.Equal(plain, Common.GetConnectionString());
 
