@@ -32,17 +32,21 @@ namespace Tests
             Assert.Equal("http://10.1.2.3:8080/hub", Common.GetConfigString("Service", "HUB", "", false));
             // Only a port position is rewritten: "/8080" in a path stays.
             Assert.Equal("http://203.0.113.9:80/8080.png", Common.GetConfigString("Service", "FILE", "", true));
+
+            // An install with no Internal IP and no PortForwarding entries keeps the setting as it is.
+            Settings.Write("MARKUS.ini", "[External]\nIP=203.0.113.9\n[Service]\nHUB=http://10.1.2.3:8080/hub\n");
+            Assert.Equal("http://10.1.2.3:8080/hub", Common.GetConfigString("Service", "HUB", "", true));
         }
 
         [Fact]
-        public void IPReplaceSwapsInternalAddressAndThrowsWithoutOne()
+        public void IPReplaceSwapsInternalAddressAndKeepsTheUrlWithoutOne()
         {
             Settings.Write("MARKUS.ini", Forwarding);
             Assert.Equal("tcp://203.0.113.9:9092/x", Common.IPReplace("tcp://10.1.2.3:9092/x", true));
             Assert.Equal("tcp://10.1.2.3:9092/x", Common.IPReplace("tcp://10.1.2.3:9092/x", false));
 
             Settings.Write("MARKUS.ini", "[External]\nIP=203.0.113.9\n");
-            Assert.Throws<ArgumentException>(() => Common.IPReplace("tcp://10.1.2.3:9092/x", true));
+            Assert.Equal("tcp://10.1.2.3:9092/x", Common.IPReplace("tcp://10.1.2.3:9092/x", true));
         }
 
         [Fact]

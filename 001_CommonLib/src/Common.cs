@@ -74,16 +74,16 @@ namespace CommonLib
 
                 // The IP swap runs before the port swaps, and the port swaps run in HUB, RESOURCE,
                 // BASE order, each acting on the output of the one before. If a mapped-to port is
-                // another entry's from-port, it will be rewritten again.
-                if (s.Contains(internalIP)) s = s.Replace(internalIP, externalIP);
+                // another entry's from-port, it will be rewritten again. Without an Internal IP
+                // there is no address to swap.
+                if (internalIP != "" && s.Contains(internalIP)) s = s.Replace(internalIP, externalIP);
 
-                // Each PortForwarding value is "from:to" and both parts are required; an empty or
-                // colon-less entry leaves a one-element array and hubPort[1] throws
-                // IndexOutOfRangeException. The ":" prefix limits the match to port positions, so
-                // with HUB "8080:18080", "host:8080/x" becomes "host:18080/x".
-                if (s.Contains(":"+hubPort[0])) s = s.Replace(":"+hubPort[0], ":" + hubPort[1]);
-                if (s.Contains(":" + resourcePort[0])) s = s.Replace(":" + resourcePort[0], ":" + resourcePort[1]);
-                if (s.Contains(":" + basePort[0])) s = s.Replace(":" + basePort[0], ":" + basePort[1]);
+                // Each PortForwarding value is "from:to"; an empty or colon-less entry forwards
+                // nothing. The ":" prefix limits the match to port positions, so with HUB
+                // "8080:18080", "host:8080/x" becomes "host:18080/x".
+                if (hubPort.Length > 1 && s.Contains(":"+hubPort[0])) s = s.Replace(":"+hubPort[0], ":" + hubPort[1]);
+                if (resourcePort.Length > 1 && s.Contains(":" + resourcePort[0])) s = s.Replace(":" + resourcePort[0], ":" + resourcePort[1]);
+                if (basePort.Length > 1 && s.Contains(":" + basePort[0])) s = s.Replace(":" + basePort[0], ":" + basePort[1]);
 
             }
             return s;
@@ -106,9 +106,8 @@ namespace CommonLib
                     string internalIP = internalIpSB.ToString();
 
                     // Every occurrence of the internal IP is replaced, including matches inside a
-                    // longer address. If the Internal IP value is empty, Replace throws
-                    // ArgumentException.
-                    changedUrl = changedUrl.Replace(internalIP, externalIP);
+                    // longer address. Without an Internal IP the url stays as it is.
+                    if (internalIP != "") changedUrl = changedUrl.Replace(internalIP, externalIP);
 
                 }
             }
@@ -140,7 +139,7 @@ namespace CommonLib
 
         private static string Decrypt(string textToDecrypt, string key)
         {
-            var rijndaelCipher = new RijndaelManaged()
+            using var rijndaelCipher = new RijndaelManaged()
             {
                 Mode = CipherMode.CBC,
                 Padding = PaddingMode.PKCS7,
@@ -168,7 +167,8 @@ namespace CommonLib
             rijndaelCipher.IV = keyBytesb;
             // TransformFinalBlock throws CryptographicException when the padding does not check
             // out, which happens with a wrong key or corrupted input.
-            var plainText = rijndaelCipher.CreateDecryptor().TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
+            using var decryptor = rijndaelCipher.CreateDecryptor();
+            var plainText = decryptor.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
 
             return Encoding.UTF8.GetString(plainText);
         }
