@@ -67,7 +67,7 @@ namespace Containers
 
       public bool IsSynchronized
       {
-         get { return true; }
+         get { return false; }
       }
 
       public object SyncRoot
@@ -87,7 +87,17 @@ namespace Containers
 
       public void Push(object item)
       {
-         this.GetList().Remove(item);
+         this.GetList().Add(item);
+      }
+
+      public object Pop()
+      {
+         // Takes the top item out of the stack; an empty stack gives null, as Peek does.
+         object item = this.Peek();
+
+         if (this.Count > 0)
+            this.GetList().RemoveAt(this.Count - 1);
+         return item;
       }
    }
 }

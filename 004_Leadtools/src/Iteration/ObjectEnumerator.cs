@@ -20,17 +20,16 @@ namespace Iteration
       {
          try
          {
-            // Peek returns null when the stack is empty, and that ends the enumeration.
-            _current = _stack.Peek();
+            // The items are walked from the top down, leaving the stack as it is; past the bottom,
+            // the current item is null, and that ends the enumeration.
+            _current = (_index < _stack.Count ? _stack.GetItemAt(_stack.Count - 1 - _index) : null);
 
             if (_current == null)
             {
                return _current != null;
             }
 
-            // ObjectStack.Push removes the given item from its list, so each step takes the
-            // current top item out of the stack.
-            _stack.Push(_current);
+            _index++;
 
             return _current != null;
          }

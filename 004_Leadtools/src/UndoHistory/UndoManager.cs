@@ -25,8 +25,9 @@ namespace UndoHistory
       [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
       public void Undo()
       {
-         _redoStack.Clear();
-         _undoStack.Clear();
+         // The last recorded change moves from the undo history to the redo history.
+         if (_undoStack.Count > 0)
+            _redoStack.Push(_undoStack.Pop());
       }
 
       public void Redo()
@@ -40,13 +41,14 @@ namespace UndoHistory
 
       /// <summary>
       /// This returns the first item, in list order, that objects contains, or null if there is
-      /// none. Every item in the stack must be an AnnObject, or the cast throws.
+      /// none. Items that are not AnnObjects, such as the object collection a group holds, are
+      /// passed over.
       /// </summary>
       static AnnObject FindContainedObject(AnnObjectCollection objects, ObjectStack stack)
       {
          for (int i = 0; i < stack.Count; i++)
          {
-            if (objects.Contains((AnnObject)stack.GetItemAt(i)))
+            if (objects.Contains(stack.GetItemAt(i) as AnnObject))
             {
                return (AnnObject)stack.GetItemAt(i);
             }
@@ -60,9 +62,10 @@ namespace UndoHistory
          // The top entry of the undo stack, or null when the undo stack is empty.
          ObjectStack node = (_undoStack.Count > 0 ? (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1) : null);
 
+         // A new change ends what could be redone.
          if (node != null && node.Count > 0 || objects.Count == 0)
          {
-            _undoStack.Clear();
+            _redoStack.Clear();
 
             if (_node != null)
             {
@@ -73,7 +76,7 @@ namespace UndoHistory
 
          // The top group is reused only when it has items and none of them is already in objects.
          ObjectStack top = (node != null && node.Count > 0 && FindContainedObject(objects, node) == null ? (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1) : null);
-         ObjectStack group = (ObjectStack)(top != null ? top.Peek() : null);
+         ObjectStack group = (top != null ? top.Peek() : null) as ObjectStack;
 
          if (group == null)
          {
@@ -105,10 +108,10 @@ namespace UndoHistory
          ObjectStack node = (ObjectStack)_undoStack.GetItemAt(_undoStack.Count - 1);
          AnnObject removedObject = FindContainedObject(objects, node);
 
-         _undoStack.Push(node);
+         _undoStack.Pop();
          _redoStack.Push(node);
 
-         if (_undoStack.Count > 0)
+         if (_redoStack.Count > 0)
          {
             _node = CreateScope(objects, annObject);
             return removedObject;
