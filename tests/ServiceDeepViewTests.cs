@@ -193,6 +193,31 @@ namespace Tests
         }
 
         [Fact]
+        public void SetFinalPDFUsesATcpChannelThatIsAlreadyRegisteredAndLeavesIt()
+        {
+            Ci("INSERT INTO DOCINFO VALUES ('F2', 'DF2', 1)");
+            string port = new Uri(ConfigurationManager.AppSettings["FinalPDFServerUrl"]).Port.ToString();
+            var server = ServiceFixture.Start("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FinalPDFServer.exe") + " " + port);
+            var channel = new System.Runtime.Remoting.Channels.Tcp.TcpChannel();
+            System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(channel, false);
+            try
+            {
+                server.StandardOutput.ReadLine();
+                var result = client.SetFinalPDF("P1", "F2", "MK1", "kim");
+
+                Assert.Equal(MarkupToPDF.markus_api.FinalStatus.Waitting, result.Status);
+                Assert.Equal("SetFinalPDF P1 " + result.FinalID, server.StandardOutput.ReadLine());
+                Assert.Same(channel, System.Runtime.Remoting.Channels.ChannelServices.GetChannel("tcp"));
+            }
+            finally
+            {
+                System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(channel);
+                server.Kill();
+                server.WaitForExit();
+            }
+        }
+
+        [Fact]
         public void GetConversionStateIsTrueOnceEveryPageIsConverted()
         {
             Ci("INSERT INTO DOCINFO VALUES ('C1', 'DC1', 2), ('C2', 'DC2', 2)");
@@ -232,6 +257,9 @@ namespace Tests
 
             Assert.True(client.GetCheckSystemAdmin("admin2"));
             Assert.False(client.GetCheckSystemAdmin("guest"));
+            // Only a whole id is an administrator, not a part of the list.
+            Assert.False(client.GetCheckSystemAdmin("admin"));
+            Assert.False(client.GetCheckSystemAdmin(""));
         }
 
         [Fact]
@@ -268,15 +296,20 @@ namespace Tests
         }
 
         [Fact]
-        public void DeleteMarkupRemovesTheMarkupWithItsVersionAndData()
+        public void DeleteMarkupRemovesTheMarkupWithItsVersionsAndData()
         {
             SeedMarkups("X1");
+            Ci("INSERT INTO MARKUP_INFO_VERSION VALUES ('X1M1V2', 'X1M1', @p0)", DateTime.Now);
+            Ci("INSERT INTO MARKUP_DATA VALUES ('X1M1D2', 'X1M1V2', 1, '|DZ|M1', 0, NULL)");
+            Ci("DELETE FROM MARKUP_DATA WHERE MARKUPINFO_VERSION_ID = 'X1M3V'");
+            Ci("DELETE FROM MARKUP_INFO_VERSION WHERE ID = 'X1M3V'");
 
             Assert.True(client.DeleteMarkup("P1", "X1M1"));
+            Assert.True(client.DeleteMarkup("P1", "X1M3"));
 
-            Assert.Equal(2L, Ci("SELECT COUNT(*) FROM MARKUP_INFO WHERE DOCINFO_ID = 'X1'"));
+            Assert.Equal(1L, Ci("SELECT COUNT(*) FROM MARKUP_INFO WHERE DOCINFO_ID = 'X1'"));
             Assert.Equal(0L, Ci("SELECT COUNT(*) FROM MARKUP_INFO_VERSION WHERE MARKUPINFO_ID = 'X1M1'"));
-            Assert.Equal(0L, Ci("SELECT COUNT(*) FROM MARKUP_DATA WHERE ID = 'X1M1D'"));
+            Assert.Equal(0L, Ci("SELECT COUNT(*) FROM MARKUP_DATA WHERE ID IN ('X1M1D', 'X1M1D2')"));
         }
 
         [Fact]

@@ -49,6 +49,7 @@ namespace KCOM_API
             }
             catch (Exception ex)
             {
+                Trace.WriteLine("GetSystemData Error : " + ex);
                 return null;
             }
         }
@@ -90,6 +91,7 @@ namespace KCOM_API
         {
             FinalPDFResult result=new FinalPDFResult();
             IFinalPDF.RemFinalPDFObject rem = null;
+            TcpChannel chan = null;
 
             try
             {
@@ -139,19 +141,19 @@ namespace KCOM_API
                         chan = new TcpChannel();
                         this._ChanID = chan.ChannelName;
                         ChannelServices.RegisterChannel(chan, false);
-                        using (var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString()))
-                        {
-                            rem = (IFinalPDF.RemFinalPDFObject)Activator.GetObject(typeof(IFinalPDF.RemFinalPDFObject), System.Configuration.ConfigurationManager.AppSettings["FinalPDFServerUrl"]);
-                        }
-
-                        result = rem.SetFinalPDF(ProjectNo, FinalID);
-                        result.FinalID = FinalID;
-                        result.Status = FinalStatus.Waitting;
                     }
                     else
                     {
                         this._ChanID = _channel.ChannelName;
                     }
+                    using (var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString()))
+                    {
+                        rem = (IFinalPDF.RemFinalPDFObject)Activator.GetObject(typeof(IFinalPDF.RemFinalPDFObject), System.Configuration.ConfigurationManager.AppSettings["FinalPDFServerUrl"]);
+                    }
+
+                    result = rem.SetFinalPDF(ProjectNo, FinalID);
+                    result.FinalID = FinalID;
+                    result.Status = FinalStatus.Waitting;
                 }
             }
             catch (Exception ex) 
@@ -159,11 +161,13 @@ namespace KCOM_API
                 result.Status = FinalStatus.Error;
                 if(ex.GetType()==typeof(System.Net.Sockets.SocketException))
                     result.Exception = "Final Server Not Connection";
+                else
+                    result.Exception = ex.Message;
             }
             finally 
             {
                 rem = null;
-                if(ChannelServices.GetChannel("tcp") != null)
+                if(chan != null)
                     ChannelServices.UnregisterChannel(chan);
                 GC.Collect(2);
             }
@@ -186,7 +190,7 @@ namespace KCOM_API
                     }
                     else
                     {
-                        KCOMEntities kcomentity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString());
+                        using var kcomentity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString());
                         var ConList = kcomentity.CONVERTER_DOC.Where(data => data.PROJECT_NO == param.projectNo && data.DOCUMENT_ID == param.documentID && data.TOTAL_PAGE != doc.PAGE_COUNT).ToList();
 
                         if (ConList == null)
@@ -260,7 +264,8 @@ namespace KCOM_API
 
             using (var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString()))
             {
-                msProperties = entity.PROPERTIES.Where(data => data.TYPE == "Administrator" && data.PROPERTY.Contains(UserID)).FirstOrDefault();
+                // The administrator entry is a comma-separated list of user ids; only a whole id matches.
+                msProperties = entity.PROPERTIES.Where(data => data.TYPE == "Administrator" && ("," + data.PROPERTY + ",").Contains("," + UserID + ",")).FirstOrDefault();
 
                 if (msProperties != null)
                 {
@@ -276,7 +281,7 @@ namespace KCOM_API
             DOCUMENT_ITEM result = null;
             try
             {
-                var entity = new CIEntities(ConnectStringBuilder.ProjectCIConnectString(param.projectNo).ToString());
+                using var entity = new CIEntities(ConnectStringBuilder.ProjectCIConnectString(param.projectNo).ToString());
                 var item = entity.DOCUMENT_ITEM.Where(data => data.DOCUMENT_ID == param.documentID);
                 if (item.Count() > 0)
                 {
@@ -296,7 +301,7 @@ namespace KCOM_API
         {
             if (item != null)
             {
-                return item.MARKUP_INFO_VERSION.OrderByDescending(data => data.CREATE_DATE).FirstOrDefault().ID;
+                return item.MARKUP_INFO_VERSION.OrderByDescending(data => data.CREATE_DATE).FirstOrDefault()?.ID;
             }
             else
                 return null;
@@ -461,7 +466,7 @@ namespace KCOM_API
             List<string> result = new List<string>();
             try
             {
-                KCOMEntities entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString());
+                using var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString());
                 var YourEnginner = entity.PROPERTIES.Where(dept => dept.TYPE == "DeptName" && UserDept.Contains(dept.VALUE)).FirstOrDefault();
                 if (YourEnginner != null)
                 {
@@ -499,14 +504,15 @@ namespace KCOM_API
                         return false;
                     }
 
-                    var version = markup.MARKUP_INFO_VERSION.FirstOrDefault();
-                    version.MARKUP_DATA.ToList().ForEach(data =>{
-                        Entity.MARKUP_DATA.DeleteObject(data);
+                    markup.MARKUP_INFO_VERSION.ToList().ForEach(version =>{
+                        version.MARKUP_DATA.ToList().ForEach(data =>{
+                            Entity.MARKUP_DATA.DeleteObject(data);
+                            Entity.SaveChanges();
+                        });
+
+                        Entity.MARKUP_INFO_VERSION.DeleteObject(version);
                         Entity.SaveChanges();
                     });
-
-                    Entity.MARKUP_INFO_VERSION.DeleteObject(version);
-                    Entity.SaveChanges();
 
                     Entity.MARKUP_INFO.DeleteObject(markup);
                     Entity.SaveChanges();
