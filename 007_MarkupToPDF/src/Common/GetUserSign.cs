@@ -18,8 +18,8 @@ namespace MarkupToPDF.Common
 		}
 
 		/// <summary>
-		/// Builds a fresh WCF client per call and returns the service's sign data string for the
-		/// user in the given project. The isExternal argument is only a starting value, because the
+		/// Builds a fresh WCF client per call, released when the call ends, and returns the
+		/// service's sign data string for the user in the given project. The isExternal argument is only a starting value, because the
 		/// host check below can force it to true.
 		/// </summary>
 		public static string GetSign(string UserID, string ProjectNo, bool isExternal = false)
@@ -54,7 +54,16 @@ namespace MarkupToPDF.Common
 			// configuration.
 			string configString2 = CommonLib.Common.GetConfigString("BaseClientAddress", "URL", "", isExternal);
 			EndpointAddress remoteAddress = new EndpointAddress($"{configString2}/ServiceDeepView.svc");
-			return new markus_api.ServiceDeepViewClient(basicHttpBinding, remoteAddress).GetSignData(ProjectNo, UserID);
+			markus_api.ServiceDeepViewClient client = new markus_api.ServiceDeepViewClient(basicHttpBinding, remoteAddress);
+			try
+			{
+				return client.GetSignData(ProjectNo, UserID);
+			}
+			finally
+			{
+				// The channel is released whether the call answered or threw.
+				client.Abort();
+			}
 		}
 	}
 }

@@ -500,8 +500,8 @@ namespace MarkupToPDF.Controls.Cad
                 pg.Figures.Add(pf);
 
 
-                // FillColor is cleared on every rebuild, whatever the Paint setting is.
-                FillColor = null;
+                // Only PaintSet.None leaves the box without a fill colour.
+                if (Paint == PaintSet.None) FillColor = null;
                 PathData = pg;
                 // The overview shares the same geometry instance as PathData.
                 ApplyOverViewData();
@@ -643,7 +643,7 @@ namespace MarkupToPDF.Controls.Cad
                 serObj.PointSet = this.PointSet;
                 // StrokeColor must not be null here, or reading its Color throws.
                 serObj.StrokeColor = StrokeColor.Color.ToString();
-                // FillColor is left out when null, which is its state after every SetRectPath.
+                // FillColor is left out when null, which it is after SetRectPath with PaintSet.None.
                 if (FillColor != null)
                 {
                     serObj.FillColor = FillColor.Color.ToString();

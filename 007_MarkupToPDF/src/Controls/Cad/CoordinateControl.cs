@@ -438,9 +438,9 @@ namespace MarkupToPDF.Controls.Cad
                 PathGeometry geometry = new PathGeometry();
                 geometry.Figures = new PathFigureCollection();
                 geometry.Figures.Add(geomteryFigures);
-                // FillColor is null after every redraw, whatever Paint is. Serialize therefore
-                // skips FillColor once the frame has been drawn.
-                FillColor = null;
+                // Only PaintSet.None leaves the frame without a fill colour; Serialize then skips
+                // FillColor.
+                if (Paint == PaintSet.None) FillColor = null;
 
                 PathData = geometry;
 

@@ -618,7 +618,8 @@ namespace MarkupToPDF.Controls.Cad
                 path.Figures = new PathFigureCollection();
                 path.Figures.Add(myFigure);
 
-                FillColor = null;
+                // Only PaintSet.None leaves the box without a fill colour.
+                if (this.Paint == PaintSet.None) FillColor = null;
                 PathData = path;
                 ApplyOverViewData();
             }

@@ -379,9 +379,9 @@ namespace MarkupToPDF.Controls.Cad
                 pr_myPathGeometry.Figures = new PathFigureCollection();
                 pr_myPathGeometry.Figures.Add(figure);
 
-                // FillColor is cleared whatever Paint is. After any rebuild it stays null until
-                // set again, so Serialize then writes no fill colour.
-                FillColor = null;
+                // Only PaintSet.None leaves the box without a fill colour, so Serialize then
+                // writes none.
+                if (Paint == PaintSet.None) FillColor = null;
                 PathData = pr_myPathGeometry;
                 ApplyOverViewData();
             }

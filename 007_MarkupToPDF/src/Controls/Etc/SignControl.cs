@@ -333,7 +333,7 @@ namespace MarkupToPDF.Controls.Etc
                     var streamBitmap = new MemoryStream();
                     streamBitmap.Write(bitmapData, 0, bitmapData.Length);
                     streamBitmap.Position = 0;
-                    System.Drawing.Image imgBitmap=System.Drawing.Image.FromStream(streamBitmap);
+                    using System.Drawing.Image imgBitmap=System.Drawing.Image.FromStream(streamBitmap);
                     BitmapImage bi = new BitmapImage();
                     bi.BeginInit();
                     MemoryStream ms = new MemoryStream();
@@ -480,7 +480,7 @@ namespace MarkupToPDF.Controls.Etc
                             // MemoryStream, so the position reset that follows sees the full data.
                             streamBitmap.WriteAsync(bitmapData, 0, bitmapData.Length);
                             streamBitmap.Position = 0;
-                            System.Drawing.Image imgBitmap = System.Drawing.Image.FromStream(streamBitmap);
+                            using System.Drawing.Image imgBitmap = System.Drawing.Image.FromStream(streamBitmap);
 
                             bi1.BeginInit();
                             MemoryStream ms = new MemoryStream();

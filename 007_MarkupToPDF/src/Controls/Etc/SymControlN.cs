@@ -251,11 +251,38 @@ namespace MarkupToPDF.Controls.Etc
                 stream.Position = 0;
 
 
-                object canvas = XamlReader.Load(stream);
+                object canvas = IsDrawingOnly(sResult) ? XamlReader.Load(stream) : null;
                 UIElement aUIElement = canvas as UIElement;
                 Base_ViewBox.Child = aUIElement;
             }
 
+        }
+
+        /// <summary>
+        /// True when the stamp XAML names only drawing objects: panels, decorators, shapes, text,
+        /// and the geometries, brushes and transforms of System.Windows.Media. The XAML is only
+        /// read here, so nothing in it is created; a stamp naming any other type, or a factory
+        /// method or constructor arguments, is not loaded.
+        /// </summary>
+        private static bool IsDrawingOnly(string xaml)
+        {
+            using (var reader = new System.Xaml.XamlXmlReader(new StringReader(xaml), XamlReader.GetWpfSchemaContext()))
+            {
+                while (reader.Read())
+                {
+                    if (reader.NodeType == System.Xaml.XamlNodeType.StartMember && (reader.Member == System.Xaml.XamlLanguage.FactoryMethod || reader.Member == System.Xaml.XamlLanguage.Arguments))
+                        return false;
+                    if (reader.NodeType != System.Xaml.XamlNodeType.StartObject)
+                        continue;
+                    Type type = reader.Type.UnderlyingType;
+                    if (type == null || !(typeof(Panel).IsAssignableFrom(type) || typeof(Decorator).IsAssignableFrom(type)
+                        || typeof(System.Windows.Shapes.Shape).IsAssignableFrom(type) || type == typeof(TextBlock)
+                        || typeof(System.Windows.Documents.Inline).IsAssignableFrom(type) || typeof(DefinitionBase).IsAssignableFrom(type)
+                        || type == typeof(NullExtension) || (type.Namespace == "System.Windows.Media" && typeof(Freezable).IsAssignableFrom(type))))
+                        return false;
+                }
+            }
+            return true;
         }
         #region DependencyProperty: Bool IsSelected
         public static readonly DependencyProperty IsSelectedProperty =
@@ -416,7 +443,7 @@ namespace MarkupToPDF.Controls.Etc
 
                 this.StrokeColor = new SolidColorBrush(Colors.Red); ;
 
-                object canvas = XamlReader.Load(stream);
+                object canvas = IsDrawingOnly(sResult) ? XamlReader.Load(stream) : null;
                 UIElement aUIElement = canvas as UIElement;
 
                 this.SetViewBox();

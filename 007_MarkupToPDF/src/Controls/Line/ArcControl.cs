@@ -413,7 +413,7 @@ namespace MarkupToPDF.Controls.Line
             if (this.isTransOn == true)
             {
                 this.instanceGroup.Children.Add(DrawSet.DrawArrow(this.MidPoint, this.StartPoint, LineSize));
-                this.instanceGroup.Children.Add(DrawSet.DrawArrow(this.EndPoint, this.MidPoint, LineSize));
+                this.instanceGroup.Children.Add(DrawSet.DrawArrow(this.MidPoint, this.EndPoint, LineSize));
 
                 this.Base_ArcPath.Fill = this.StrokeColor;
             }

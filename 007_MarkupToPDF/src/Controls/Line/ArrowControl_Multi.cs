@@ -376,20 +376,22 @@ namespace MarkupToPDF.Controls.Line
         }
         /// <summary>
         /// Bounding box over all three points, MiddlePoint included. For example, start (10,20),
-        /// middle (30,40) and end (50,5) give a rectangle from (10,5) to (50,40).
+        /// middle (30,40) and end (50,5) give a rectangle from (10,5) to (50,40). A straight arrow
+        /// (MiddlePoint (0,0)) is bounded by its two ends.
         /// </summary>
         public override Rect ItemRect
         {
             get
             {
+                Point middle = (MiddlePoint == new Point(0, 0) ? StartPoint : MiddlePoint);
                 double left = Math.Min(StartPoint.X, EndPoint.X);
-                left = Math.Min(MiddlePoint.X, left);
+                left = Math.Min(middle.X, left);
                 double top = Math.Min(StartPoint.Y, EndPoint.Y);
-                top = Math.Min(MiddlePoint.Y, top);
+                top = Math.Min(middle.Y, top);
                 double right = Math.Max(StartPoint.X, EndPoint.X);
-                right = Math.Max(MiddlePoint.X, right);
+                right = Math.Max(middle.X, right);
                 double bottom = Math.Max(StartPoint.Y, EndPoint.Y);
-                bottom = Math.Max(MiddlePoint.Y, bottom);
+                bottom = Math.Max(middle.Y, bottom);
 
                 return new Rect(new Point(left, top), new Point(right, bottom));
             }

@@ -77,6 +77,9 @@ namespace MarkupToPDF.Controls.Polygon
 
         public CloudControl()
         {
+            // Each control gets its own point list: the registered default list is one object
+            // shared by every instance.
+            this.PointSet = new List<Point>();
         }
 
         public bool IsCompleted
@@ -597,7 +600,7 @@ namespace MarkupToPDF.Controls.Polygon
                 for (int index = 0; index < count - 1; ++index)
                     pathFigure.Segments.Add((PathSegment)new LineSegment()
                     {
-                        Point = this.PointSet[index]
+                        Point = this.PointSet[index + 1]
                     });
                 this._pathGeometry.Figures.Add(pathFigure);
             }
@@ -710,8 +713,9 @@ namespace MarkupToPDF.Controls.Polygon
                         // it.
                         this.ArcLength = this.ArcLength == 0.0 ? 10.0 : this.ArcLength;
                         // The closing edge uses arcs 5 units shorter than the others. For example,
-                        // ArcLength 10 gives 5-unit steps on that edge.
-                        PathFigure figure = CloudControl.GenerateLineWithCloud(this.PointSet[count - 1], this.PointSet[0], this.ArcLength - 5.0, reverse);
+                        // ArcLength 10 gives 5-unit steps on that edge; an ArcLength of 5 or less
+                        // keeps its own length there.
+                        PathFigure figure = CloudControl.GenerateLineWithCloud(this.PointSet[count - 1], this.PointSet[0], this.ArcLength > 5.0 ? this.ArcLength - 5.0 : this.ArcLength, reverse);
                         // Only a solid fill marks the closing figure as closed.
                         if (this.Paint == PaintSet.Fill)
                             figure.IsClosed = true;

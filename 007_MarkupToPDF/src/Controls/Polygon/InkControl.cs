@@ -518,8 +518,8 @@ namespace MarkupToPDF.Controls.Polygon
 
         /// <summary>
         /// Offsets the stored point nearest to pt by (dx, dy). Only the first entry exactly equal
-        /// to pt is replaced. If pt matches no stored point, PointSet is left unchanged before
-        /// UpdateControl runs.
+        /// to pt is replaced, in PointSet and in the stroke of PointC that holds it. If pt matches
+        /// no stored point, the points are left unchanged before UpdateControl runs.
         /// </summary>
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
@@ -536,6 +536,16 @@ namespace MarkupToPDF.Controls.Polygon
                 }
             }
 
+            foreach (StylusPointSet pSet in this.PointC)
+            {
+                int index = pSet.pointSet.IndexOf(pt);
+                if (index >= 0)
+                {
+                    pSet.pointSet[index] = cPoint;
+                    break;
+                }
+            }
+
             this.UpdateControl();
         }
         #endregion
@@ -543,13 +553,14 @@ namespace MarkupToPDF.Controls.Polygon
         /// <summary>
         /// Flattens the strokes in order. Strokes of 3 and 2 points give a PointSet of 5.
         /// StartPoint becomes the first point of the first stroke and EndPoint the last point of
-        /// the last stroke. PointC must hold at least one point or PointSet[0] throws.
+        /// the last stroke. Without strokes in PointC (a markup loaded with FromString), PointSet
+        /// keeps its own points, and it must hold at least one point or PointSet[0] throws.
         /// </summary>
         public override void UpdateControl()
         {
             // Assigning a new list, rather than clearing the old one, keeps the shared default
             // list untouched.
-            PointSet = new List<Point>();
+            PointSet = (this.PointC.Count > 0 ? new List<Point>() : new List<Point>(PointSet));
             foreach (StylusPointSet pSet in this.PointC)
             {
                 PointSet.AddRange(pSet.pointSet);

@@ -35,6 +35,9 @@ namespace MarkupToPDF.Controls.Polygon
 
         public PolygonControl()
         {
+            // Each control gets its own point list: the registered default list is one object
+            // shared by every instance.
+            PointSet = new List<Point>();
         }
 
         public override void OnApplyTemplate()

@@ -903,7 +903,7 @@ namespace MarkupToPDF.Controls.Text
                 {
                     Canvas.SetTop(BaseTextbox_Caret, point.Y + Base_TextBox.ActualHeight - point2.Y);
                 }
-                else if (Math.Abs(CommentAngle) == 270)
+                else if (Math.Abs(PageAngle) == 270)
                 {
                     Canvas.SetTop(BaseTextbox_Caret, point.Y + point2.X);
                 }
@@ -1254,7 +1254,7 @@ namespace MarkupToPDF.Controls.Text
                                 else if (Points[2] == After)
                                     NewMidPoint = new Point(After.X + 50, After.Y);
                                 else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
+                                    NewMidPoint = new Point(After.X - 50, After.Y);
 
                             }
                         }
