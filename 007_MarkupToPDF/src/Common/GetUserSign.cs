@@ -19,8 +19,8 @@ namespace MarkupToPDF.Common
 
 		/// <summary>
 		/// Builds a fresh WCF client per call, released when the call ends, and returns the
-		/// service's sign data string for the user in the given project. The isExternal argument is only a starting value, because the
-		/// host check below can force it to true.
+		/// service's sign data string for the user in the given project. The isExternal argument
+		/// is only a starting value, because the host check below can force it to true.
 		/// </summary>
 		public static string GetSign(string UserID, string ProjectNo, bool isExternal = false)
 		{
