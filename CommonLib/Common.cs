@@ -152,19 +152,19 @@ namespace CommonLib
             // The key is cut or zero-padded to exactly 16 bytes to fit KeySize 128. Only the first
             // 16 UTF-8 bytes of the key count, and a shorter key is filled with trailing zero
             // bytes.
-            var keyBytesb = new byte[16];
+            var paddedKeyBytes = new byte[16];
             var len = keyBytes.Length;
-            if (len > keyBytesb.Length)
+            if (len > paddedKeyBytes.Length)
             {
-                len = keyBytesb.Length;
+                len = paddedKeyBytes.Length;
             }
 
-            Array.Copy(keyBytes, keyBytesb, len);
+            Array.Copy(keyBytes, paddedKeyBytes, len);
 
-            rijndaelCipher.Key = keyBytesb;
+            rijndaelCipher.Key = paddedKeyBytes;
             // The IV is set to the same 16 bytes as the key, so the stored ciphertext can only be
             // read if it was produced with that same pairing.
-            rijndaelCipher.IV = keyBytesb;
+            rijndaelCipher.IV = paddedKeyBytes;
             // TransformFinalBlock throws CryptographicException when the padding does not check
             // out, which happens with a wrong key or corrupted input.
             using var decryptor = rijndaelCipher.CreateDecryptor();
