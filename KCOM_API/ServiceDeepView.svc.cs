@@ -73,8 +73,8 @@ namespace KCOM_API
         [System.ServiceModel.OperationContract]
         public List<Rect> GetCompareRect(string projectNo, string originDocItem_ID, string targetDocItem_ID, string originPageNo, string targetPageNo)
         {
-            string tilePath1 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(originDocItem_ID) / 100).ToString(), originDocItem_ID, originPageNo);
-            string tilePath2 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, (Convert.ToInt32(targetDocItem_ID) / 100).ToString(), targetDocItem_ID, targetPageNo);
+            string tilePath1 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, Convert.ToInt32(originDocItem_ID) / 100, originDocItem_ID, originPageNo);
+            string tilePath2 = string.Format(System.Configuration.ConfigurationManager.AppSettings["TileSourceUrl"] + "{0}_Tile/{1}/{2}/{3}.cmp", projectNo, Convert.ToInt32(targetDocItem_ID) / 100, targetDocItem_ID, targetPageNo);
 
             CompareLib compare = new CompareLib();
 
@@ -135,8 +135,8 @@ namespace KCOM_API
                         entity.AddToFINAL_PDF(final);
                         entity.SaveChanges(SaveOptions.AcceptAllChangesAfterSave);
                     }
-                    var _channel = ChannelServices.GetChannel("tcp");
-                    if (_channel == null)
+                    var registeredChannel = ChannelServices.GetChannel("tcp");
+                    if (registeredChannel == null)
                     {
                         chan = new TcpChannel();
                         this._ChanID = chan.ChannelName;
@@ -144,7 +144,7 @@ namespace KCOM_API
                     }
                     else
                     {
-                        this._ChanID = _channel.ChannelName;
+                        this._ChanID = registeredChannel.ChannelName;
                     }
                     using (var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString()))
                     {
@@ -467,10 +467,10 @@ namespace KCOM_API
             try
             {
                 using var entity = new KCOMEntities(ConnectStringBuilder.KCOMConnectionString().ToString());
-                var YourEnginner = entity.PROPERTIES.Where(dept => dept.TYPE == "DeptName" && UserDept.Contains(dept.VALUE)).FirstOrDefault();
-                if (YourEnginner != null)
+                var deptEntry = entity.PROPERTIES.Where(dept => dept.TYPE == "DeptName" && UserDept.Contains(dept.VALUE)).FirstOrDefault();
+                if (deptEntry != null)
                 {
-                    result = entity.PROPERTIES.Where(dept => dept.PROPERTY == YourEnginner.PROPERTY).Select(dept => dept.VALUE).ToList();
+                    result = entity.PROPERTIES.Where(dept => dept.PROPERTY == deptEntry.PROPERTY).Select(dept => dept.VALUE).ToList();
                     return result;
                 }
                 else
