@@ -18,7 +18,7 @@ namespace Containers
          // The list is created lazily, on first use, with the capacity that is current at that
          // moment.
          if (_list == null)
-            _list = new List<object>(this.ReadCount());
+            _list = new List<object>(this.GetCapacity());
          return _list;
       }
 
@@ -50,7 +50,7 @@ namespace Containers
          return this.GetList()[index];
       }
 
-      public int ReadCount()
+      public int GetCapacity()
       {
          return _capacity;
       }

@@ -8,7 +8,7 @@ namespace UndoHistory
 {
    internal class UndoManager
    {
-      ContainerScope _node;
+      ContainerScope _scope;
       ObjectStack _redoStack;
       ObjectStack _undoStack;
 
@@ -19,7 +19,7 @@ namespace UndoHistory
       {
          _redoStack = new ObjectStack(historyLimit);
          _undoStack = new ObjectStack(historyLimit);
-         _node = null;
+         _scope = null;
       }
 
       [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
@@ -32,10 +32,10 @@ namespace UndoHistory
 
       public void Redo()
       {
-         if (_node != null)
+         if (_scope != null)
          {
-            _node.Dispose();
-            _node = null;
+            _scope.Dispose();
+            _scope = null;
          }
       }
 
@@ -67,10 +67,10 @@ namespace UndoHistory
          {
             _redoStack.Clear();
 
-            if (_node != null)
+            if (_scope != null)
             {
-               _node.Dispose();
-               _node = null;
+               _scope.Dispose();
+               _scope = null;
             }
          }
 
@@ -80,7 +80,7 @@ namespace UndoHistory
 
          if (group == null)
          {
-            group = new ObjectStack(_undoStack.ReadCount());
+            group = new ObjectStack(_undoStack.GetCapacity());
             _undoStack.Push(group);
          }
 
@@ -98,10 +98,10 @@ namespace UndoHistory
          if (_undoStack.Count > 0)
          {
             _redoStack.Clear();
-            if (_node != null)
+            if (_scope != null)
             {
-               _node.Dispose();
-               _node = null;
+               _scope.Dispose();
+               _scope = null;
             }
          }
 
@@ -113,7 +113,7 @@ namespace UndoHistory
 
          if (_redoStack.Count > 0)
          {
-            _node = CreateScope(objects, annObject);
+            _scope = CreateScope(objects, annObject);
             return removedObject;
          }
 
@@ -131,10 +131,10 @@ namespace UndoHistory
          if (_redoStack.Count <= 0)
             return null;
 
-         if (_node != null)
+         if (_scope != null)
          {
-            _node.Dispose();
-            _node = null;
+            _scope.Dispose();
+            _scope = null;
          }
          return null;
       }
@@ -155,7 +155,7 @@ namespace UndoHistory
       /// </summary>
       public int HistoryLimit()
       {
-         return _redoStack.ReadCount();
+         return _redoStack.GetCapacity();
       }
 
       public void SetHistoryLimit(int limit)
