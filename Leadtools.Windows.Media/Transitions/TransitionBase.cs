@@ -43,11 +43,11 @@ namespace Leadtools.Windows.Media.Transitions
         /// The signature matches EventHandler, so this can be attached to a Storyboard's Completed
         /// event.
         /// </summary>
-        private void OnStoryboardCompleted(object e, EventArgs o)
+        private void OnStoryboardCompleted(object sender, EventArgs e)
         {
            
         }
-        private static void OnTimingPropertyChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnTimingPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -115,7 +115,7 @@ namespace Leadtools.Windows.Media.Transitions
             OutBrushProperty = DependencyProperty.Register("OutBrush", typeof(DrawingBrush), typeof(TransitionBase), new PropertyMetadata(new DrawingBrush(), OnOutBrushPropertyChanged));
             TargetObjectProperty = DependencyProperty.Register("TargetObject", typeof(FrameworkElement), typeof(TransitionBase), new PropertyMetadata(null, OnTargetObjectChanged));
         }
-        private static void OnTargetObjectChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnTargetObjectChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
           
         }
@@ -129,7 +129,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnFillChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnFillChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
          
         }
@@ -143,7 +143,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnOutBrushPropertyChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnOutBrushPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -176,11 +176,11 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnGrainChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnGrainChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
          
         }
-        private static bool IsValidGrain(object e)
+        private static bool IsValidGrain(object value)
         {
             return true;
         }
@@ -201,7 +201,7 @@ namespace Leadtools.Windows.Media.Transitions
         {
             get;
         }
-        private static void OnAccelerationRatioChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnAccelerationRatioChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -215,7 +215,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnAutoReverseChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnAutoReverseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -229,7 +229,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnBeginTimeChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnBeginTimeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
           
         }
@@ -246,7 +246,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnDecelerationRatioChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnDecelerationRatioChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -260,7 +260,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnDurationChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnDurationChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             
         }
@@ -274,7 +274,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnFillBehaviorChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnFillBehaviorChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
          
         }
@@ -296,7 +296,7 @@ namespace Leadtools.Windows.Media.Transitions
         {
           
         }
-        private static void OnRepeatBehaviorChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnRepeatBehaviorChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
@@ -310,7 +310,7 @@ namespace Leadtools.Windows.Media.Transitions
             {
             }
         }
-        private static void OnSpeedRatioChanged(DependencyObject e, DependencyPropertyChangedEventArgs o)
+        private static void OnSpeedRatioChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
            
         }
