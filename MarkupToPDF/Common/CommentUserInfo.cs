@@ -55,8 +55,7 @@ namespace MarkupToPDF.Common
 
         protected override System.Windows.Media.GeometryHitTestResult HitTestCore(System.Windows.Media.GeometryHitTestParameters hitTestParameters)
         {
-            var result = base.HitTestCore(hitTestParameters);
-            return result;
+            return base.HitTestCore(hitTestParameters);
         }
 
         /// <summary>
@@ -173,11 +172,11 @@ namespace MarkupToPDF.Common
         /// </summary>
         public virtual MARKUP_DATA GetMarkupData(string sUserID, int iPageNo, string sMarkupVersionID)
         {
-            MarkupParser.MarkupReturn iRet = MarkupParser.MarkupToString(this, sUserID);
+            MarkupParser.MarkupReturn markup = MarkupParser.MarkupToString(this, sUserID);
             MARKUP_DATA item = new MARKUP_DATA();
             item.ID = this.CommentID;
-            item.DATA = iRet.ConvertData;
-            item.DATA_TYPE = iRet.DATA_TYPE;
+            item.DATA = markup.ConvertData;
+            item.DATA_TYPE = markup.DATA_TYPE;
             item.PAGENUMBER = iPageNo;
             item.MARKUPINFO_VERSION_ID = sMarkupVersionID;
             item.SYMBOL_ID = this.SymbolID;

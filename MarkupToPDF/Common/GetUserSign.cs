@@ -30,30 +30,30 @@ namespace MarkupToPDF.Common
 			// Both limits sit at int.MaxValue so a large signature image payload is not rejected
 			// by the default 64 KB cap.
 			basicHttpBinding.MaxBufferSize = int.MaxValue;
-			basicHttpBinding.MaxReceivedMessageSize = 2147483647L;
+			basicHttpBinding.MaxReceivedMessageSize = int.MaxValue;
 			basicHttpBinding.OpenTimeout = new TimeSpan(0, 1, 0);
 			basicHttpBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
 			basicHttpBinding.CloseTimeout = new TimeSpan(0, 5, 0);
 			basicHttpBinding.SendTimeout = new TimeSpan(0, 5, 0);
 			basicHttpBinding.TextEncoding = System.Text.Encoding.UTF8;
 			basicHttpBinding.TransferMode = TransferMode.Buffered;
-			string configString = CommonLib.Common.GetConfigString("HOST_DOMAIN", "DOMAIN", "");
+			string domain = CommonLib.Common.GetConfigString("HOST_DOMAIN", "DOMAIN", "");
 			// A failed host lookup or a host name outside the configured domain both switch the
 			// call to the external base address.
-			IPHostEntry hostEntryTask = DNSHelper.GetHostEntryTask();
-			if (hostEntryTask == null)
+			IPHostEntry hostEntry = DNSHelper.GetHostEntryTask();
+			if (hostEntry == null)
 			{
 				Debug.WriteLine("(hostEntry == null");
 				isExternal = true;
 			}
-			else if (!hostEntryTask.HostName.EndsWith(configString))
+			else if (!hostEntry.HostName.EndsWith(domain))
 			{
 				isExternal = true;
 			}
 			// The isExternal flag picks which BaseClientAddress value is read from the
 			// configuration.
-			string configString2 = CommonLib.Common.GetConfigString("BaseClientAddress", "URL", "", isExternal);
-			EndpointAddress remoteAddress = new EndpointAddress($"{configString2}/ServiceDeepView.svc");
+			string baseAddress = CommonLib.Common.GetConfigString("BaseClientAddress", "URL", "", isExternal);
+			EndpointAddress remoteAddress = new EndpointAddress($"{baseAddress}/ServiceDeepView.svc");
 			markus_api.ServiceDeepViewClient client = new markus_api.ServiceDeepViewClient(basicHttpBinding, remoteAddress);
 			try
 			{
