@@ -40,12 +40,12 @@ namespace MarkupToPDF.Controls.Angle
         /// </summary>
         public static void PointValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            AngleControl info = (AngleControl)sender;
+            AngleControl control = (AngleControl)sender;
 
-            if (e.OldValue != e.NewValue && info.Base_AngleText != null)
+            if (e.OldValue != e.NewValue && control.Base_AngleText != null)
             {
-                info.SetValue(e.Property, e.NewValue);
-                info.SetAngleText();
+                control.SetValue(e.Property, e.NewValue);
+                control.SetAngleText();
             }
         }
 

@@ -14,8 +14,8 @@ namespace MarkupToPDF.Controls.Common
             double angle = (radians * 180 / Math.PI);
 
             System.Windows.Media.PathGeometry pathGeometry = new System.Windows.Media.PathGeometry();
-            System.Windows.Media.PathFigure tail = new System.Windows.Media.PathFigure();
-            tail.StartPoint = p1;
+            System.Windows.Media.PathFigure head = new System.Windows.Media.PathFigure();
+            head.StartPoint = p1;
             var polyLine = new List<Point>()
             {
                 new Point(p1.X + lineSize * 2, p1.Y + lineSize * 6),
@@ -23,10 +23,10 @@ namespace MarkupToPDF.Controls.Common
                 p1
             };
             var polyLineSegment = new System.Windows.Media.PolyLineSegment(polyLine, true);
-            tail.Segments.Add(polyLineSegment);
-            tail.IsClosed = true;
-            tail.IsFilled = true;
-            pathGeometry.Figures.Add(tail);
+            head.Segments.Add(polyLineSegment);
+            head.IsClosed = true;
+            head.IsFilled = true;
+            pathGeometry.Figures.Add(head);
             pathGeometry.FillRule = System.Windows.Media.FillRule.Nonzero;
             System.Windows.Media.RotateTransform myRotateTransform = new System.Windows.Media.RotateTransform();
             myRotateTransform.Angle = angle - 90;

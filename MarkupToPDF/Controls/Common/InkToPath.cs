@@ -21,8 +21,8 @@ namespace MarkupToPDF.Controls.Common
             foreach (StylusPoint sp in spc)
             {
                 i++;
-                Result[i, 0] = (double)sp.X;
-                Result[i, 1] = (double)sp.Y;
+                Result[i, 0] = sp.X;
+                Result[i, 1] = sp.Y;
 
             }
 
@@ -75,22 +75,22 @@ namespace MarkupToPDF.Controls.Common
             if (oStroke == null) 
                 return null;
 
-            int i = oStroke.StylusPoints.Count;
-            if (i == 0)  
+            int count = oStroke.StylusPoints.Count;
+            if (count == 0)  
                 return null;
 
             pF = new PathFigure();
             pF.StartPoint = new Point(oStroke.StylusPoints[0].X, oStroke.StylusPoints[0].Y);
             pFC.Add(pF);
 
-            if (i == 1)
+            if (count == 1)
             {
                 lS = new LineSegment();
                 lS.Point = new Point(oStroke.StylusPoints[0].X + 1, oStroke.StylusPoints[0].Y + 1);
                 pSC.Add(lS);
             }
 
-            for (int j = 1; j < i; j++)
+            for (int j = 1; j < count; j++)
             {
                 lS = new LineSegment();
                 lS.Point = new Point(oStroke.StylusPoints[j].X, oStroke.StylusPoints[j].Y);
