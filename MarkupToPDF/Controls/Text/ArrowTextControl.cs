@@ -653,37 +653,37 @@ namespace MarkupToPDF.Controls.Text
         /// </summary>
         public static void OnIsEditingChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl _sender = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && _sender.Base_TextBlock != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control.Base_TextBlock != null)
             {
-                _sender.SetValue(e.Property, e.NewValue);
+                control.SetValue(e.Property, e.NewValue);
 
-                if (_sender.EnableEditing)
+                if (control.EnableEditing)
                 {
-                    _sender.EditingMode();
+                    control.EditingMode();
                 }
                 else
                 {
-                    _sender.UnEditingMode();
+                    control.UnEditingMode();
                 }
             }
         }
 
         public static void OnTextBoxVisibilityChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl _sender = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && _sender.Base_ArrowPath != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control.Base_ArrowPath != null)
             {
-                _sender.SetValue(e.Property, e.NewValue);
+                control.SetValue(e.Property, e.NewValue);
             }
         }
 
         public static void OnTextBlockVisibilityChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl _sender = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && _sender.Base_ArrowPath != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control.Base_ArrowPath != null)
             {
-                _sender.SetValue(e.Property, e.NewValue);
+                control.SetValue(e.Property, e.NewValue);
             }
         }
 
@@ -693,38 +693,38 @@ namespace MarkupToPDF.Controls.Text
         /// </summary>
         public static void PointValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl myControl = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && myControl.Base_ArrowPath != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control.Base_ArrowPath != null)
             {
-                myControl.SetArrowTextPath();
+                control.SetArrowTextPath();
             }
         }
 
         public static void TextChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl myControl = (ArrowTextControl)sender;
+            ArrowTextControl control = (ArrowTextControl)sender;
             if (e.OldValue != e.NewValue)
             {
-                myControl.SetValue(e.Property, e.NewValue);
+                control.SetValue(e.Property, e.NewValue);
             }
         }
 
         public static void OnCenterXYChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl _sender = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && _sender.Base_ArrowPath != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control.Base_ArrowPath != null)
             {
-                _sender.SetValue(e.Property, e.NewValue);
-                _sender.SetArrowTextPath();
+                control.SetValue(e.Property, e.NewValue);
+                control.SetArrowTextPath();
             }
         }
 
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ArrowTextControl _sender = (ArrowTextControl)sender;
-            if (e.OldValue != e.NewValue && _sender != null)
+            ArrowTextControl control = (ArrowTextControl)sender;
+            if (e.OldValue != e.NewValue && control != null)
             {
-                _sender.SetValue(e.Property, e.NewValue);
+                control.SetValue(e.Property, e.NewValue);
             }
         }
 
@@ -812,25 +812,25 @@ namespace MarkupToPDF.Controls.Text
             // infinite coordinates when no layout exists yet, and each axis is skipped in that
             // case so the caret keeps its last position.
             Point point = Base_TextBox.GetRectFromCharacterIndex(Base_TextBox.CaretIndex).Location;
-            double Angle = Math.Abs(PageAngle);
+            double angle = Math.Abs(PageAngle);
             System.Diagnostics.Debug.WriteLine("Page Angle : " + PageAngle);
             if (!double.IsInfinity(point.X))
             {
                 // On a page turned 90 the box is drawn rotated, so the box's Y becomes canvas X
                 // and its X becomes negative canvas Y. For example, EndPoint (100,50) and caret
                 // offset (10,5) give left 105 and top 40.
-                if (Angle == 90)
+                if (angle == 90)
                 {
                     Canvas.SetLeft(BaseTextbox_Caret, EndPoint.X + point.Y);
                 }
-                else if (Angle == 180)
+                else if (angle == 180)
                 {
                     // At 180 the offset is mirrored across the box width. The caret sits at the
                     // matching spot of the upside-down box.
                     Canvas.SetLeft(BaseTextbox_Caret, EndPoint.X + Base_TextBox.ActualWidth - point.X);
                     System.Diagnostics.Debug.WriteLine("Caret X : " + (EndPoint.X + Base_TextBox.ActualWidth - point.X));
                 }
-                else if (Angle == 270)
+                else if (angle == 270)
                 {
                     // At 270 the axes swap the other way from 90: left = EndPoint.X - y and top =
                     // EndPoint.Y + x.
@@ -844,18 +844,18 @@ namespace MarkupToPDF.Controls.Text
             }
             if (!double.IsInfinity(point.Y))
             {
-                if (Angle == 90)
+                if (angle == 90)
                 {
                     Canvas.SetTop(BaseTextbox_Caret, EndPoint.Y - point.X);
                 }
-                else if (Angle == 180)
+                else if (angle == 180)
                 {
                     // The 40 shifts the caret up at 180 degrees on top of the mirrored height. No
                     // other angle uses it, and the caret overload taking a point leaves it out.
                     Canvas.SetTop(BaseTextbox_Caret, EndPoint.Y - 40 + Base_TextBox.ActualHeight - point.Y);
                     System.Diagnostics.Debug.WriteLine("Caret Y : " + (EndPoint.Y - 40 + Base_TextBox.ActualHeight - point.Y));
                 }
-                else if (Angle == 270)
+                else if (angle == 270)
                 {
                     Canvas.SetTop(BaseTextbox_Caret, EndPoint.Y + point.X);
                 }
@@ -873,43 +873,43 @@ namespace MarkupToPDF.Controls.Text
         /// </summary>
         public void MoveCustomCaret(Point point)
         {
-            Point point2 = Base_TextBox.GetRectFromCharacterIndex(Base_TextBox.CaretIndex).Location;
-            if (!double.IsInfinity(point2.X))
+            Point caretOffset = Base_TextBox.GetRectFromCharacterIndex(Base_TextBox.CaretIndex).Location;
+            if (!double.IsInfinity(caretOffset.X))
             {
                 if (Math.Abs(PageAngle) == 90)
                 {
-                    Canvas.SetLeft(BaseTextbox_Caret, point.X + point2.Y);
+                    Canvas.SetLeft(BaseTextbox_Caret, point.X + caretOffset.Y);
                 }
                 else if (Math.Abs(PageAngle) == 180)
                 {
-                    Canvas.SetLeft(BaseTextbox_Caret, point.X + Base_TextBox.ActualWidth - point2.X);
+                    Canvas.SetLeft(BaseTextbox_Caret, point.X + Base_TextBox.ActualWidth - caretOffset.X);
                 }
                 else if (Math.Abs(PageAngle) == 270)
                 {
-                    Canvas.SetLeft(BaseTextbox_Caret, point.X - point2.Y);
+                    Canvas.SetLeft(BaseTextbox_Caret, point.X - caretOffset.Y);
                 }
                 else
                 {
-                    Canvas.SetLeft(BaseTextbox_Caret, point.X + point2.X);
+                    Canvas.SetLeft(BaseTextbox_Caret, point.X + caretOffset.X);
                 }
             }
-            if (!double.IsInfinity(point2.Y))
+            if (!double.IsInfinity(caretOffset.Y))
             {
                 if (Math.Abs(PageAngle) == 90)
                 {
-                    Canvas.SetTop(BaseTextbox_Caret, point.Y - point2.X);
+                    Canvas.SetTop(BaseTextbox_Caret, point.Y - caretOffset.X);
                 }
                 else if (Math.Abs(PageAngle) == 180)
                 {
-                    Canvas.SetTop(BaseTextbox_Caret, point.Y + Base_TextBox.ActualHeight - point2.Y);
+                    Canvas.SetTop(BaseTextbox_Caret, point.Y + Base_TextBox.ActualHeight - caretOffset.Y);
                 }
                 else if (Math.Abs(PageAngle) == 270)
                 {
-                    Canvas.SetTop(BaseTextbox_Caret, point.Y + point2.X);
+                    Canvas.SetTop(BaseTextbox_Caret, point.Y + caretOffset.X);
                 }
                 else
                 {
-                    Canvas.SetTop(BaseTextbox_Caret, point.Y + point2.Y);
+                    Canvas.SetTop(BaseTextbox_Caret, point.Y + caretOffset.Y);
                 }
             }
         }
@@ -1090,11 +1090,11 @@ namespace MarkupToPDF.Controls.Text
                         break;
                 }
 
-                // After is the anchor point on the box nearest the current bend. NewMidPoint
+                // anchor is the point on the box nearest the current bend. NewMidPoint
                 // starts there and is then offset by 50 so the last connector leg keeps a visible
                 // length.
-                Point After = MathSet.getNearPoint(Points, MidPoint);
-                Point NewMidPoint = After;
+                Point anchor = MathSet.getNearPoint(Points, MidPoint);
+                Point NewMidPoint = anchor;
                 switch (Math.Abs(PageAngle).ToString())
                 {
 
@@ -1102,10 +1102,10 @@ namespace MarkupToPDF.Controls.Text
                         // These sideways 50 offsets always apply to rotated pages in this branch.
                         // The isFixed switch that follows may replace them, depending on which
                         // anchor won.
-                        NewMidPoint = new Point(After.X + 50, After.Y);
+                        NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                         break;
                     case "270":
-                        NewMidPoint = new Point(After.X - 50, After.Y);
+                        NewMidPoint = new Point(anchor.X - 50, anchor.Y);
                         break;
                 }
                 switch (Math.Abs(PageAngle).ToString())
@@ -1117,16 +1117,16 @@ namespace MarkupToPDF.Controls.Text
                             // chosen anchor. Only the first four candidates are tested; if a later
                             // point of the eight wins, the offset from the previous switch is
                             // kept.
-                            if (Points[0] == After)
-                                NewMidPoint = new Point(After.X, After.Y + 50);
+                            if (Points[0] == anchor)
+                                NewMidPoint = new Point(anchor.X, anchor.Y + 50);
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X, After.Y - 50);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X, anchor.Y - 50);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                             }
                         }
 
@@ -1135,18 +1135,18 @@ namespace MarkupToPDF.Controls.Text
                     case "270":
                         if (isFixed)
                         {
-                            if (Points[0] == After)
+                            if (Points[0] == anchor)
                             {
-                                NewMidPoint = new Point(After.X, After.Y - 50);
+                                NewMidPoint = new Point(anchor.X, anchor.Y - 50);
                             }
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X, After.Y + 50);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X, anchor.Y + 50);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
 
                             }
                         }
@@ -1154,18 +1154,18 @@ namespace MarkupToPDF.Controls.Text
                     default:
                         if (isFixed)
                         {
-                            if (Points[0] == After)
+                            if (Points[0] == anchor)
                             {
-                                NewMidPoint = new Point(After.X, After.Y - 50);
+                                NewMidPoint = new Point(anchor.X, anchor.Y - 50);
                             }
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X, After.Y + 50);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X, anchor.Y + 50);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                             }
                         }
                         break;
@@ -1173,7 +1173,7 @@ namespace MarkupToPDF.Controls.Text
                 // Connector order: StartPoint to NewMidPoint, then NewMidPoint to the anchor. The
                 // arrowhead is drawn from the bend toward StartPoint, so the head sits at the
                 // start.
-                connectorMEGeometry.EndPoint = After;
+                connectorMEGeometry.EndPoint = anchor;
                 connectorSMGeometry.EndPoint = NewMidPoint;
                 connectorMEGeometry.StartPoint = NewMidPoint;
                 MidPoint = NewMidPoint;
@@ -1214,27 +1214,27 @@ namespace MarkupToPDF.Controls.Text
                 }
                 // In this branch the bend is computed only for drawing. MidPoint itself is left as
                 // is, so a free bend point dragged by the user survives the redraw.
-                Point After = MathSet.getNearPoint(Points, MidPoint);
-                connectorMEGeometry.EndPoint = After;
-                Point NewMidPoint = After;
+                Point anchor = MathSet.getNearPoint(Points, MidPoint);
+                connectorMEGeometry.EndPoint = anchor;
+                Point NewMidPoint = anchor;
                 switch (Math.Abs(PageAngle).ToString())
                 {
 
                     case "90":
                         if (isFixed)
                         {
-                            if (Points[0] == After)
+                            if (Points[0] == anchor)
                             {
-                                NewMidPoint = new Point(After.X - 50, After.Y);
+                                NewMidPoint = new Point(anchor.X - 50, anchor.Y);
                             }
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                             }
                         }
 
@@ -1243,18 +1243,18 @@ namespace MarkupToPDF.Controls.Text
                     case "270":
                         if (isFixed)
                         {
-                            if (Points[0] == After)
+                            if (Points[0] == anchor)
                             {
-                                NewMidPoint = new Point(After.X + 50, After.Y);
+                                NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                             }
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
 
                             }
                         }
@@ -1262,19 +1262,19 @@ namespace MarkupToPDF.Controls.Text
                     default:
                         if (isFixed)
                         {
-                            if (Points[0] == After)
+                            if (Points[0] == anchor)
                             {
 
-                                NewMidPoint = new Point(After.X, After.Y - 50);
+                                NewMidPoint = new Point(anchor.X, anchor.Y - 50);
                             }
                             else
                             {
-                                if (Points[1] == After)
-                                    NewMidPoint = new Point(After.X, After.Y + 50);
-                                else if (Points[2] == After)
-                                    NewMidPoint = new Point(After.X - 50, After.Y);
-                                else if (Points[3] == After)
-                                    NewMidPoint = new Point(After.X + 50, After.Y);
+                                if (Points[1] == anchor)
+                                    NewMidPoint = new Point(anchor.X, anchor.Y + 50);
+                                else if (Points[2] == anchor)
+                                    NewMidPoint = new Point(anchor.X - 50, anchor.Y);
+                                else if (Points[3] == anchor)
+                                    NewMidPoint = new Point(anchor.X + 50, anchor.Y);
                             }
                         }
                         break;
@@ -1311,15 +1311,15 @@ namespace MarkupToPDF.Controls.Text
             if (isHighLight)
             {
                 //153
-                SubPathFill = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(153), Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
-                BackInnerColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(153), Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
-                TextBoxBackground = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(153), Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
+                SubPathFill = new SolidColorBrush(System.Windows.Media.Color.FromArgb(153, Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
+                BackInnerColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(153, Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
+                TextBoxBackground = new SolidColorBrush(System.Windows.Media.Color.FromArgb(153, Colors.Yellow.R, Colors.Yellow.G, Colors.Yellow.B));
             }
             else
             {
                 //153 , 25.5
-                BackInnerColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(153), Colors.White.R, Colors.White.G, Colors.White.B));
-                SubPathFill = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(153), Colors.White.R, Colors.White.G, Colors.White.B));
+                BackInnerColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(153, Colors.White.R, Colors.White.G, Colors.White.B));
+                SubPathFill = new SolidColorBrush(System.Windows.Media.Color.FromArgb(153, Colors.White.R, Colors.White.G, Colors.White.B));
                 // Convert.ToByte rounds 25.5 half to even, giving 26 (about 10% alpha), so the
                 // text stays readable over the white inner fill.
                 TextBoxBackground = new SolidColorBrush(System.Windows.Media.Color.FromArgb(Convert.ToByte(25.5), Colors.White.R, Colors.White.G, Colors.White.B));
@@ -1340,11 +1340,11 @@ namespace MarkupToPDF.Controls.Text
             OverViewEndPoint = connectorMEGeometry.EndPoint;
             OverViewStartPoint = connectorSMGeometry.StartPoint;
 
-            var pageAngle_ = Math.Abs(PageAngle);
+            var pageAngle = Math.Abs(PageAngle);
             // For side-turned pages, the control pivots about its own centre while each template
             // part pivots about its top-left corner. That corner matches the explicit
             // CenterX/CenterY of the RotateTransforms set below.
-            if (pageAngle_ == Convert.ToDouble(90) || pageAngle_ == Convert.ToDouble(270))
+            if (pageAngle == 90 || pageAngle == 270)
             {
                 RenderTransformOrigin = new Point(0.5, 0.5);
                 Base_ArrowPath.RenderTransformOrigin = new Point(0, 0);
@@ -1657,15 +1657,15 @@ namespace MarkupToPDF.Controls.Text
             EndPoint = pt;
 
             //각도 구하기
-            Point Before = EndPoint;
-            CommentAngle = MathSet.returnAngle(StartPoint, ref Before, bShiftKeyPressed);
+            Point snappedEnd = EndPoint;
+            CommentAngle = MathSet.returnAngle(StartPoint, ref snappedEnd, bShiftKeyPressed);
 
 
 
 
             if (bAxisLocked || bShiftKeyPressed)
             {
-                EndPoint = Before;
+                EndPoint = snappedEnd;
 
             }
 
@@ -1695,9 +1695,9 @@ namespace MarkupToPDF.Controls.Text
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
             IPath ip = this;
-            Point gnp = MathSet.getNearPoint(ip.PointSet, pt);
+            Point nearPoint = MathSet.getNearPoint(ip.PointSet, pt);
 
-            if (ip.PointSet.IndexOf(gnp) != 0)
+            if (ip.PointSet.IndexOf(nearPoint) != 0)
             {
                 double radians = (CommentAngle * Math.PI) / 180.0;	// Convert degrees to radians
                 double cos = Math.Cos(radians);
@@ -1706,13 +1706,13 @@ namespace MarkupToPDF.Controls.Text
                 double newX = (dx * cos) - (dy * sin);
                 double newY = (dx * sin) + (dy * cos);
 
-                gnp.X = gnp.X + newX;
-                gnp.Y = gnp.Y + newY;
+                nearPoint.X = nearPoint.X + newX;
+                nearPoint.Y = nearPoint.Y + newY;
             }
             else
             {
-                gnp.X += dx;
-                gnp.Y += dy;
+                nearPoint.X += dx;
+                nearPoint.Y += dy;
             }
 
             int ni;
@@ -1743,7 +1743,7 @@ namespace MarkupToPDF.Controls.Text
 
             if (ip.PointSet.Count > ni)
             {
-                ip.PointSet[ni] = gnp;
+                ip.PointSet[ni] = nearPoint;
             }
 
             UpdateControl();
@@ -1776,42 +1776,42 @@ namespace MarkupToPDF.Controls.Text
         public override string Serialize()
         {
 
-            using (S_ArrowTextControl myControl = new S_ArrowTextControl())
+            using (S_ArrowTextControl sControl = new S_ArrowTextControl())
             {
-                myControl.TransformPoint = "0|0";
-                myControl.PointSet = PointSet;
-                myControl.SizeSet = String.Format("{0}", LineSize);
-                myControl.StrokeColor = StrokeColor.Color.ToString();
-                myControl.StartPoint = StartPoint;
-                myControl.ArrowStyle = ArrowTextStyle;
-                myControl.UserID = UserID;
-                myControl.ArrowText = Base_TextBox.Text;
-                myControl.BorderSize = BorderSize;
-                myControl.isHighLight = isHighLight;
-                myControl.BoxHeight = BoxHeight;
-                myControl.BoxWidth = BoxWidth;
-                myControl.Opac = Opacity;
-                myControl.EndPoint = EndPoint;
-                myControl.isFixed = isFixed;
-                myControl.Name = this.GetType().Name.ToString();
-                myControl.isTrans = isTrans;
-                myControl.MidPoint = MidPoint;
-                myControl.Angle = PageAngle;
-                myControl.fontConfig = new List<string>();
+                sControl.TransformPoint = "0|0";
+                sControl.PointSet = PointSet;
+                sControl.SizeSet = String.Format("{0}", LineSize);
+                sControl.StrokeColor = StrokeColor.Color.ToString();
+                sControl.StartPoint = StartPoint;
+                sControl.ArrowStyle = ArrowTextStyle;
+                sControl.UserID = UserID;
+                sControl.ArrowText = Base_TextBox.Text;
+                sControl.BorderSize = BorderSize;
+                sControl.isHighLight = isHighLight;
+                sControl.BoxHeight = BoxHeight;
+                sControl.BoxWidth = BoxWidth;
+                sControl.Opac = Opacity;
+                sControl.EndPoint = EndPoint;
+                sControl.isFixed = isFixed;
+                sControl.Name = this.GetType().Name;
+                sControl.isTrans = isTrans;
+                sControl.MidPoint = MidPoint;
+                sControl.Angle = PageAngle;
+                sControl.fontConfig = new List<string>();
                 // fontConfig holds family, style, weight and size in that fixed order. A fifth
                 // "true" entry marks underline, and FromString reads the list back by these
                 // positions.
-                myControl.fontConfig.Add(TextFamily.ToString());
-                myControl.fontConfig.Add(TextStyle.ToString());
-                myControl.fontConfig.Add(TextWeight.ToString());
-                myControl.fontConfig.Add(TextSize.ToString());
+                sControl.fontConfig.Add(TextFamily.ToString());
+                sControl.fontConfig.Add(TextStyle.ToString());
+                sControl.fontConfig.Add(TextWeight.ToString());
+                sControl.fontConfig.Add(TextSize.ToString());
                 if (UnderLine != null)
                 {
-                    myControl.fontConfig.Add("true");
+                    sControl.fontConfig.Add("true");
                 }
-                myControl.Memo = Memo;
-                myControl.BorderSize = BorderSize;
-                string resultText = JsonSerializerHelper.JsonSerialize(myControl);
+                sControl.Memo = Memo;
+                sControl.BorderSize = BorderSize;
+                string resultText = JsonSerializerHelper.JsonSerialize(sControl);
                 string msg = JsonSerializerHelper.CompressString(resultText);
 
                 return "|DZ|" + msg;
@@ -1825,47 +1825,47 @@ namespace MarkupToPDF.Controls.Text
         static public ArrowTextControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
             ArrowTextControl tempControl = null;
-            using (S_ArrowTextControl comment = JsonSerializerHelper.JsonDeserialize<S_ArrowTextControl>(str))
+            using (S_ArrowTextControl sControl = JsonSerializerHelper.JsonDeserialize<S_ArrowTextControl>(str))
             {
 
-                string[] size = comment.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
 
                 tempControl = new ArrowTextControl();
 
-                tempControl.LineSize = Convert.ToDouble(size.First());
-                tempControl.PointSet = comment.PointSet;
-                tempControl.StartPoint = comment.StartPoint;
-                tempControl.EndPoint = comment.EndPoint;
+                tempControl.LineSize = Convert.ToDouble(sizes.First());
+                tempControl.PointSet = sControl.PointSet;
+                tempControl.StartPoint = sControl.StartPoint;
+                tempControl.EndPoint = sControl.EndPoint;
                 tempControl.StrokeColor = brush;
-                tempControl.ArrowTextStyle = comment.ArrowStyle;
-                tempControl.isHighLight = comment.isHighLight;
-                tempControl.ArrowText = comment.ArrowText;
-                tempControl.Opacity = comment.Opac;
-                tempControl.BorderSize = comment.BorderSize;
-                tempControl.BoxWidth = comment.BoxWidth;
-                tempControl.BoxHeight = comment.BoxHeight;
-                tempControl.isFixed = comment.isFixed;
-                tempControl.PageAngle = comment.Angle;
-                tempControl.UserID = comment.UserID;
-                tempControl.isTrans = comment.isTrans;
-                tempControl.MidPoint = comment.MidPoint;
-                tempControl.Memo = comment.Memo;
+                tempControl.ArrowTextStyle = sControl.ArrowStyle;
+                tempControl.isHighLight = sControl.isHighLight;
+                tempControl.ArrowText = sControl.ArrowText;
+                tempControl.Opacity = sControl.Opac;
+                tempControl.BorderSize = sControl.BorderSize;
+                tempControl.BoxWidth = sControl.BoxWidth;
+                tempControl.BoxHeight = sControl.BoxHeight;
+                tempControl.isFixed = sControl.isFixed;
+                tempControl.PageAngle = sControl.Angle;
+                tempControl.UserID = sControl.UserID;
+                tempControl.isTrans = sControl.isTrans;
+                tempControl.MidPoint = sControl.MidPoint;
+                tempControl.Memo = sControl.Memo;
                 // Older data without font settings falls back to Arial, Normal, Normal and size
                 // 30, which match the property defaults.
-                if (comment.fontConfig == null || comment.fontConfig.ToList().Count == 0)
+                if (sControl.fontConfig == null || sControl.fontConfig.Count == 0)
                 {
-                    comment.fontConfig = new List<string>();
-                    comment.fontConfig.Add("Arial");
-                    comment.fontConfig.Add("Normal");
-                    comment.fontConfig.Add("Normal");
-                    comment.fontConfig.Add("30");
+                    sControl.fontConfig = new List<string>();
+                    sControl.fontConfig.Add("Arial");
+                    sControl.fontConfig.Add("Normal");
+                    sControl.fontConfig.Add("Normal");
+                    sControl.fontConfig.Add("30");
                 }
-                tempControl.TextFamily = new FontFamily(comment.fontConfig[0]);
-                tempControl.TextStyle = StringToFont.ConFontStyle(comment.fontConfig[1]);
-                tempControl.TextWeight = StringToFont.ConFontWeight(comment.fontConfig[2]);
-                tempControl.TextSize = Convert.ToDouble(comment.fontConfig[3]);
+                tempControl.TextFamily = new FontFamily(sControl.fontConfig[0]);
+                tempControl.TextStyle = StringToFont.ConFontStyle(sControl.fontConfig[1]);
+                tempControl.TextWeight = StringToFont.ConFontWeight(sControl.fontConfig[2]);
+                tempControl.TextSize = Convert.ToDouble(sControl.fontConfig[3]);
                 // Only an exact count of 5 turns on underline. The entry's value is not read.
-                if (comment.fontConfig.Count() == 5)
+                if (sControl.fontConfig.Count() == 5)
                 {
                     tempControl.UnderLine = TextDecorations.Underline;
                 }
