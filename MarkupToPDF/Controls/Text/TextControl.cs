@@ -464,10 +464,10 @@ namespace MarkupToPDF.Controls.Text
             pathFigure.StartPoint = pData[0];
 
             // 이전의 라인에서 끝난 점과 이어짐!
-            PolyLineSegment PolyLineSegment = new PolyLineSegment(pData, true);
+            PolyLineSegment polyLineSegment = new PolyLineSegment(pData, true);
 
             // 패스정보 추가
-            pathFigure.Segments.Add(PolyLineSegment);
+            pathFigure.Segments.Add(polyLineSegment);
             PathGeometry geometry = new PathGeometry();
             geometry.Figures = new PathFigureCollection();
 
@@ -525,9 +525,9 @@ namespace MarkupToPDF.Controls.Text
             //라인의 시작점
             pathFigure.StartPoint = pData[0];
             // 이전의 라인에서 끝난 점과 이어짐!
-            PolyLineSegment PolyLineSegment = new PolyLineSegment(pData, true);
+            PolyLineSegment polyLineSegment = new PolyLineSegment(pData, true);
             // 패스정보 추가
-            pathFigure.Segments.Add(PolyLineSegment);
+            pathFigure.Segments.Add(polyLineSegment);
             // 닫힌도면이므로 True
             pathFigure.IsClosed = true;
             // 색상처리
@@ -542,7 +542,7 @@ namespace MarkupToPDF.Controls.Text
             PathFigure pathFigure = new PathFigure();
 
             // 구름 크기
-            double _arcDepth = _arcLength;
+            double arcLength = _arcLength;
 
             // 직선에 대한 수학적 계산
             double dx = p2.X - p1.X;
@@ -553,7 +553,7 @@ namespace MarkupToPDF.Controls.Text
             // direction of the edge.
             double angle = Math.Atan2(Math.Abs(dy), Math.Abs(dx)) * 180 / Math.PI;
 
-            Point cp = new Point(p1.X, p1.Y);
+            Point lastPoint = new Point(p1.X, p1.Y);
             // This is the number of arc chords that fit on the edge. For example, a 40-long edge
             // gives n = 2, so the loop below adds nothing and a single arc spans the whole edge.
             double n = dist / _arcLength;
@@ -569,13 +569,13 @@ namespace MarkupToPDF.Controls.Text
 
             double i = 1;
             // Stops one chord short of n so the closing arc below never has a chord shorter than
-            // zero. Each arc's radius is _arcDepth * _CloudArcDepth, for example 20 * 0.8 = 16.
+            // zero. Each arc's radius is arcLength * _CloudArcDepth, for example 20 * 0.8 = 16.
             for (i = 1; i < n - 1; i++)
             {
                 ArcSegment arcSegment = new ArcSegment();
-                arcSegment.Size = new Size(_arcDepth * _CloudArcDepth, _arcDepth * _CloudArcDepth);
-                arcSegment.Point = new Point(p1.X + i * dx * _arcDepth, p1.Y + i * dy * _arcDepth);
-                cp = arcSegment.Point;
+                arcSegment.Size = new Size(arcLength * _CloudArcDepth, arcLength * _CloudArcDepth);
+                arcSegment.Point = new Point(p1.X + i * dx * arcLength, p1.Y + i * dy * arcLength);
+                lastPoint = arcSegment.Point;
                 arcSegment.RotationAngle = angle + 90;
                 // Without this branch the ArcSegment keeps its default counterclockwise sweep.
                 if (reverse)
@@ -589,9 +589,9 @@ namespace MarkupToPDF.Controls.Text
             // 17.6.
             if (n > i || n > 0)
             {
-                _arcDepth = MarkupToPDF.Controls.Common.MathSet.DistanceTo(cp, p2);
+                arcLength = MarkupToPDF.Controls.Common.MathSet.DistanceTo(lastPoint, p2);
                 ArcSegment arcSegment = new ArcSegment();
-                arcSegment.Size = new Size(_arcDepth * _CloudArcDepth, _arcDepth * _CloudArcDepth);
+                arcSegment.Size = new Size(arcLength * _CloudArcDepth, arcLength * _CloudArcDepth);
                 arcSegment.Point = new Point(p2.X, p2.Y);
                 arcSegment.RotationAngle = angle;
                 if (reverse) arcSegment.SweepDirection = System.Windows.Media.SweepDirection.Clockwise;
@@ -1245,7 +1245,7 @@ namespace MarkupToPDF.Controls.Text
                 _S_Text.BoxW = BoxWidth;
                 _S_Text.BoxH = BoxHeight;
                 _S_Text.isHighLight = this.IsHighLight;
-                _S_Text.Name = this.GetType().Name.ToString();
+                _S_Text.Name = this.GetType().Name;
                 _S_Text.fontConfig = new List<string> { this.TextFamily.ToString(), this.TextStyle.ToString(), this.TextWeight.ToString() };
                 if (this.UnderLine != null)
                 {
@@ -1265,8 +1265,8 @@ namespace MarkupToPDF.Controls.Text
         {
             using (S_TextControl _S_Text = JsonSerializerHelper.JsonDeserialize<S_TextControl>(str))
             {
-                string[] stringData;
-                stringData = _S_Text.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes;
+                sizes = _S_Text.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 TextControl textcontrol = new TextControl
                 {
                     Text = _S_Text.Text,
@@ -1277,8 +1277,8 @@ namespace MarkupToPDF.Controls.Text
                     BoxWidth = _S_Text.BoxW,
                     BoxHeight = _S_Text.BoxH,
                     ControlType_No = _S_Text.paintMethod,
-                    LineSize = new Thickness(Convert.ToDouble(stringData.First())),
-                    TextSize = Convert.ToDouble(stringData[1]),
+                    LineSize = new Thickness(Convert.ToDouble(sizes.First())),
+                    TextSize = Convert.ToDouble(sizes[1]),
                     StrokeColor = brush,
                     FontSize = 10,
                     UserID = _S_Text.UserID,
