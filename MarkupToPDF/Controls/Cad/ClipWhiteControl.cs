@@ -364,16 +364,16 @@ namespace MarkupToPDF.Controls.Cad
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
 
-            ClipWhiteControl clpable = (ClipWhiteControl)sender;
+            ClipWhiteControl ctrl = (ClipWhiteControl)sender;
 
-            if (e.OldValue != e.NewValue && clpable != null)
+            if (e.OldValue != e.NewValue && ctrl != null)
             {
-                clpable.SetValue(e.Property, e.NewValue);
+                ctrl.SetValue(e.Property, e.NewValue);
 
                 // The canvas position is taken from SetPoint, not from the CanvasX or CanvasY
                 // values that triggered this.
-                Canvas.SetLeft(clpable, clpable.SetPoint.X);
-                Canvas.SetTop(clpable, clpable.SetPoint.Y);
+                Canvas.SetLeft(ctrl, ctrl.SetPoint.X);
+                Canvas.SetTop(ctrl, ctrl.SetPoint.Y);
 
             }
 
@@ -466,7 +466,7 @@ namespace MarkupToPDF.Controls.Cad
 
                 // The figure closes back to StartPoint. It traces Start, LeftBottom, End,
                 // TopRight, so the four points must stay corners in that cyclic order.
-                PathFigure pf = new PathFigure() { IsClosed = true };
+                PathFigure figure = new PathFigure() { IsClosed = true };
 
                 if (ControlType == ControlType.ClipWhite)
                 {
@@ -476,33 +476,33 @@ namespace MarkupToPDF.Controls.Cad
                         // default fill.
                         case PaintSet.None:
                             FillColor = null;
-                            pf.IsFilled = false;
+                            figure.IsFilled = false;
                             break;
                         default:
                             break;
                     }
                 }
-                pf.StartPoint = StartPoint;
-                LineSegment lineTop = new LineSegment();
-                lineTop.Point = LeftBottomPoint;
-                pf.Segments.Add(lineTop);
-                LineSegment lineRight = new LineSegment();
-                lineRight.Point = EndPoint;
-                pf.Segments.Add(lineRight);
-                LineSegment lineBottom = new LineSegment();
-                lineBottom.Point = TopRightPoint;
-                pf.Segments.Add(lineBottom);
-                LineSegment lineLeft = new LineSegment();
-                lineLeft.Point = StartPoint;
-                pf.Segments.Add(lineLeft);
-                PathGeometry pg = new PathGeometry();
-                pg.Figures = new PathFigureCollection();
-                pg.Figures.Add(pf);
+                figure.StartPoint = StartPoint;
+                LineSegment lineSegment1 = new LineSegment();
+                lineSegment1.Point = LeftBottomPoint;
+                figure.Segments.Add(lineSegment1);
+                LineSegment lineSegment2 = new LineSegment();
+                lineSegment2.Point = EndPoint;
+                figure.Segments.Add(lineSegment2);
+                LineSegment lineSegment3 = new LineSegment();
+                lineSegment3.Point = TopRightPoint;
+                figure.Segments.Add(lineSegment3);
+                LineSegment lineSegment4 = new LineSegment();
+                lineSegment4.Point = StartPoint;
+                figure.Segments.Add(lineSegment4);
+                PathGeometry geometry = new PathGeometry();
+                geometry.Figures = new PathFigureCollection();
+                geometry.Figures.Add(figure);
 
 
                 // Only PaintSet.None leaves the box without a fill colour.
                 if (Paint == PaintSet.None) FillColor = null;
-                PathData = pg;
+                PathData = geometry;
                 // The overview shares the same geometry instance as PathData.
                 ApplyOverViewData();
 
@@ -657,7 +657,7 @@ namespace MarkupToPDF.Controls.Cad
                 serObj.Angle = this.CommentAngle;
                 serObj.DashSize = this.DashSize;
                 serObj.Opac = this.Opacity;
-                serObj.Name = this.GetType().Name.ToString();
+                serObj.Name = this.GetType().Name;
                 serObj.Memo = this.Memo;
 
                 // The "|DZ|" prefix marks the text as compressed JSON.
@@ -677,13 +677,13 @@ namespace MarkupToPDF.Controls.Cad
             // "|DZ|" prefixed, compressed text that Serialize returns.
             using (MarkupToPDF.Serialize.S_Control.S_ClipWhiteControl serObj = JsonSerializerHelper.JsonDeserialize<MarkupToPDF.Serialize.S_Control.S_ClipWhiteControl>(str))
             {
-                string[] sizearr = serObj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = serObj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
 
 
                 return new ClipWhiteControl()
                 {
 
-                    LineSize = Convert.ToDouble(sizearr.First()),
+                    LineSize = Convert.ToDouble(sizes.First()),
                     Paint = serObj.PaintState,
                     StartPoint = serObj.StartPoint,
                     EndPoint = serObj.EndPoint,
