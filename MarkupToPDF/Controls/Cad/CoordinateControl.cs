@@ -329,13 +329,13 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var s = (CoordinateControl)sender;
-            if (e.OldValue != e.NewValue && s != null)
+            var shape = (CoordinateControl)sender;
+            if (e.OldValue != e.NewValue && shape != null)
             {
-                s.SetValue(e.Property, e.NewValue);
+                shape.SetValue(e.Property, e.NewValue);
 
-                Canvas.SetLeft(s, s.SetPoint.X);
-                Canvas.SetTop(s, s.SetPoint.Y);
+                Canvas.SetLeft(shape, shape.SetPoint.X);
+                Canvas.SetTop(shape, shape.SetPoint.Y);
             }
         }
        
@@ -404,7 +404,7 @@ namespace MarkupToPDF.Controls.Cad
                 // TopRightPoint so the closed figure traces the rectangle's edge. Any other order
                 // draws crossing diagonals. For example, start (0,0) and end (10,5) give LB (0,5)
                 // and TR (10,0), and the outline runs (0,0)→(0,5)→(10,5)→(10,0)→(0,0).
-                PathFigure geomteryFigures = new PathFigure() { IsClosed = true };
+                PathFigure figure = new PathFigure() { IsClosed = true };
                 if (ControlType == ControlType.Coordinate)
                 {
                     switch (Paint)
@@ -413,31 +413,31 @@ namespace MarkupToPDF.Controls.Cad
                         // IsFilled at its default of true.
                         case PaintSet.None:
                             FillColor = null;
-                            geomteryFigures.IsFilled = false;
+                            figure.IsFilled = false;
                             break;
                         default:
                             break;
                     }
                 }
 
-                geomteryFigures.StartPoint = StartPoint;
+                figure.StartPoint = StartPoint;
                 LineSegment lineSegment1 = new LineSegment();
                 lineSegment1.Point = LeftBottomPoint;
-                geomteryFigures.Segments.Add(lineSegment1);
+                figure.Segments.Add(lineSegment1);
                 LineSegment lineSegment2 = new LineSegment();
                 lineSegment2.Point = EndPoint;
-                geomteryFigures.Segments.Add(lineSegment2);
+                figure.Segments.Add(lineSegment2);
                 LineSegment lineSegment3 = new LineSegment();
                 lineSegment3.Point = TopRightPoint;
-                geomteryFigures.Segments.Add(lineSegment3);
+                figure.Segments.Add(lineSegment3);
 
                 LineSegment lineSegment4 = new LineSegment();
                 lineSegment4.Point = StartPoint;
-                geomteryFigures.Segments.Add(lineSegment4);
+                figure.Segments.Add(lineSegment4);
 
                 PathGeometry geometry = new PathGeometry();
                 geometry.Figures = new PathFigureCollection();
-                geometry.Figures.Add(geomteryFigures);
+                geometry.Figures.Add(figure);
                 // Only PaintSet.None leaves the frame without a fill colour; Serialize then skips
                 // FillColor.
                 if (Paint == PaintSet.None) FillColor = null;
@@ -557,59 +557,58 @@ namespace MarkupToPDF.Controls.Cad
 
         public override string Serialize()
         {
-            using (var tempS_text = new S_CoordinateControl())
+            using (var sControl = new S_CoordinateControl())
             {
                 // The transform point is always written as "0|0".
-                tempS_text.TransformPoint = "0|0";
-                tempS_text.SizeSet = string.Format("{0}", LineSize);
-                tempS_text.PaintState = this.Paint;
-                tempS_text.PointSet = this.PointSet;
-                tempS_text.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.TransformPoint = "0|0";
+                sControl.SizeSet = string.Format("{0}", LineSize);
+                sControl.PaintState = this.Paint;
+                sControl.PointSet = this.PointSet;
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
                 if (FillColor != null)
                 {
-                    tempS_text.FillColor = this.FillColor.Color.ToString();
+                    sControl.FillColor = this.FillColor.Color.ToString();
                 }
-                tempS_text.StartPoint = this.StartPoint;
-                tempS_text.UserID = this.UserID;
-                tempS_text.EndPoint = this.EndPoint;
-                tempS_text.LB = this.LeftBottomPoint;
-                tempS_text.TR = this.TopRightPoint;
-                tempS_text.Angle = this.CommentAngle;
-                tempS_text.DashSize = this.DashSize;
-                tempS_text.Opac = this.Opacity;
+                sControl.StartPoint = this.StartPoint;
+                sControl.UserID = this.UserID;
+                sControl.EndPoint = this.EndPoint;
+                sControl.LB = this.LeftBottomPoint;
+                sControl.TR = this.TopRightPoint;
+                sControl.Angle = this.CommentAngle;
+                sControl.DashSize = this.DashSize;
+                sControl.Opac = this.Opacity;
                 // The type name comes from the runtime type, so a derived class writes its own
                 // name here.
-                tempS_text.Name = this.GetType().Name.ToString();
-                tempS_text.Memo = this.Memo;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = this.Memo;
                 // The saved form is the "|DZ|" marker followed by the compressed JSON of
                 // S_CoordinateControl.
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(tempS_text));
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
         public static CoordinateControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (var tempS_cloudItem = JsonSerializerHelper.JsonDeserialize<S_CoordinateControl>(str))
+            using (var sControl = JsonSerializerHelper.JsonDeserialize<S_CoordinateControl>(str))
             {
-                String[] substrings = tempS_cloudItem.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-                var shape = new CoordinateControl()
+                string[] sizes = sControl.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                return new CoordinateControl()
                 {
-                    LineSize = Convert.ToDouble(substrings.First()),
-                    Paint = tempS_cloudItem.PaintState,
-                    StartPoint = tempS_cloudItem.StartPoint,
-                    EndPoint = tempS_cloudItem.EndPoint,
-                    CommentAngle = tempS_cloudItem.Angle,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    Paint = sControl.PaintState,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    CommentAngle = sControl.Angle,
                     StrokeColor = Brushes.Yellow,
-                    DashSize = tempS_cloudItem.DashSize,
-                    Opacity = tempS_cloudItem.Opac,
-                    LeftBottomPoint = tempS_cloudItem.LB,
-                    TopRightPoint = tempS_cloudItem.TR,
-                    PointSet = tempS_cloudItem.PointSet,
-                    UserID = tempS_cloudItem.UserID,
-                    Memo = tempS_cloudItem.Memo
+                    DashSize = sControl.DashSize,
+                    Opacity = sControl.Opac,
+                    LeftBottomPoint = sControl.LB,
+                    TopRightPoint = sControl.TR,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
+                    Memo = sControl.Memo
 
                 };
-                return shape;
             }
         }
         #endregion
