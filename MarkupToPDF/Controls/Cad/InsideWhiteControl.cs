@@ -62,7 +62,7 @@ namespace MarkupToPDF.Controls.Cad
                 typeof(bool),
                 typeof(InsideWhiteControl),
                 new FrameworkPropertyMetadata(
-                (bool)false,
+                false,
                 new PropertyChangedCallback(IsSelectedChanged)));
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace MarkupToPDF.Controls.Cad
                 DependencyProperty.Register(
                 "LineSize",
                 typeof(double),
-                typeof(InsideWhiteControl), new PropertyMetadata((double)3.0));
+                typeof(InsideWhiteControl), new PropertyMetadata(3.0));
 
         /// <summary>
         /// With the default pattern of one unit dash and one unit gap, the white border is drawn
@@ -574,7 +574,7 @@ namespace MarkupToPDF.Controls.Cad
 
                 // The figure is closed, so the last side back to StartPoint is always drawn,
                 // whatever the dash pattern.
-                PathFigure myFigure = new PathFigure { IsClosed = true };
+                PathFigure figure = new PathFigure { IsClosed = true };
 
                 switch (this.ControlType)
                 {
@@ -585,7 +585,7 @@ namespace MarkupToPDF.Controls.Cad
                             // painted.
                             case PaintSet.None:
                                 this.FillColor = null;
-                                myFigure.IsFilled = false;
+                                figure.IsFilled = false;
                                 break;
                             default:
                                 break;
@@ -596,31 +596,31 @@ namespace MarkupToPDF.Controls.Cad
                 // The corners run StartPoint, LeftBottomPoint, EndPoint, TopRightPoint and back to
                 // StartPoint. For a drag from (10,20) to (50,60) that is (10,20), (10,60),
                 // (50,60), (50,20), (10,20).
-                myFigure.StartPoint = StartPoint;
+                figure.StartPoint = StartPoint;
                 var seg1 = new LineSegment();
                 seg1.Point = LeftBottomPoint;
-                myFigure.Segments.Add(seg1);
+                figure.Segments.Add(seg1);
 
                 var seg2 = new LineSegment();
                 seg2.Point = EndPoint;
-                myFigure.Segments.Add(seg2);
+                figure.Segments.Add(seg2);
 
                 var seg3 = new LineSegment();
                 seg3.Point = TopRightPoint;
-                myFigure.Segments.Add(seg3);
+                figure.Segments.Add(seg3);
 
                 var seg4 = new LineSegment();
                 seg4.Point = StartPoint;
-                myFigure.Segments.Add(seg4);
+                figure.Segments.Add(seg4);
 
 
-                PathGeometry path = new PathGeometry();
-                path.Figures = new PathFigureCollection();
-                path.Figures.Add(myFigure);
+                PathGeometry geometry = new PathGeometry();
+                geometry.Figures = new PathFigureCollection();
+                geometry.Figures.Add(figure);
 
                 // Only PaintSet.None leaves the box without a fill colour.
                 if (this.Paint == PaintSet.None) FillColor = null;
-                PathData = path;
+                PathData = geometry;
                 ApplyOverViewData();
             }
         }
@@ -743,39 +743,39 @@ namespace MarkupToPDF.Controls.Cad
         /// <returns></returns>
         public override string Serialize()
         {
-            using (var output = new S_InsideWhiteControl())
+            using (var sControl = new S_InsideWhiteControl())
             {
                 // The transform point is always written as "0|0".
-                output.TransformPoint = string.Format("{0}|{1}",
+                sControl.TransformPoint = string.Format("{0}|{1}",
     0,
     0);
                 // SizeSet holds only the line size. FromString reads it back as the first entry
                 // after splitting.
-                output.SizeSet = string.Format("{0}",
+                sControl.SizeSet = string.Format("{0}",
                     this.LineSize);
-                output.PaintState = this.Paint;
-                output.PointSet = this.PointSet;
+                sControl.PaintState = this.Paint;
+                sControl.PointSet = this.PointSet;
                 // Color.ToString writes the stroke colour as #AARRGGBB text, for example #FFFFFFFF
                 // for white.
-                output.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
                 // A null fill brush leaves FillColor unset in the output.
                 if (this.FillColor != null)
                 {
-                    output.FillColor = this.FillColor.Color.ToString();
+                    sControl.FillColor = this.FillColor.Color.ToString();
                 }
 
-                output.StartPoint = this.StartPoint;
-                output.UserID = this.UserID;
-                output.EndPoint = this.EndPoint;
-                output.LB = this.LeftBottomPoint;
-                output.TR = this.TopRightPoint;
-                output.Angle = this.CommentAngle;
-                output.DashSize = this.DashSize;
-                output.Opac = Opacity;
-                output.Name = this.GetType().Name.ToString();
-                output.Memo = this.Memo;
+                sControl.StartPoint = this.StartPoint;
+                sControl.UserID = this.UserID;
+                sControl.EndPoint = this.EndPoint;
+                sControl.LB = this.LeftBottomPoint;
+                sControl.TR = this.TopRightPoint;
+                sControl.Angle = this.CommentAngle;
+                sControl.DashSize = this.DashSize;
+                sControl.Opac = Opacity;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = this.Memo;
     return "|DZ|" + JsonSerializerHelper.CompressString(
-                    JsonSerializerHelper.JsonSerialize(output));
+                    JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
@@ -785,28 +785,28 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static InsideWhiteControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (S_InsideWhiteControl test = JsonSerializerHelper.JsonDeserialize<S_InsideWhiteControl>(str))
+            using (S_InsideWhiteControl sControl = JsonSerializerHelper.JsonDeserialize<S_InsideWhiteControl>(str))
             {
-                string[] _lineSetting = test.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 // The stroke and fill always load as white. The saved colour strings are not read
                 // here. The control has no template yet while these properties are set, so the
                 // point callbacks do not rebuild the outline.
                 return new InsideWhiteControl()
                 {
-                    LineSize = Convert.ToDouble(_lineSetting.First()),
-                    Paint = test.PaintState,
-                    StartPoint = test.StartPoint,
-                    EndPoint = test.EndPoint,
-                    CommentAngle = test.Angle,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    Paint = sControl.PaintState,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    CommentAngle = sControl.Angle,
                     StrokeColor = Brushes.White,
-                    DashSize = test.DashSize,
-                    Opacity = test.Opac,
-                    LeftBottomPoint = test.LB,
-                    TopRightPoint = test.TR,
-                    PointSet = test.PointSet,
-                    UserID = test.UserID,
+                    DashSize = sControl.DashSize,
+                    Opacity = sControl.Opac,
+                    LeftBottomPoint = sControl.LB,
+                    TopRightPoint = sControl.TR,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
                     FillColor = Brushes.White,
-                    Memo = test.Memo
+                    Memo = sControl.Memo
                 };
             }
 
