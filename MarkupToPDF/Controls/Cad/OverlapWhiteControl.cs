@@ -63,9 +63,9 @@ namespace MarkupToPDF.Controls.Cad
         /// CanvasX and CanvasY only trigger repositioning. The placement itself is read from
         /// SetPoint.
         /// </summary>
-        public static readonly DependencyProperty CanvasXProperty = DependencyProperty.Register("CanvasX", typeof(double), typeof(OverlapWhiteControl), new PropertyMetadata((double)0.0, new PropertyChangedCallback(OnSetCansvasChanged)));
+        public static readonly DependencyProperty CanvasXProperty = DependencyProperty.Register("CanvasX", typeof(double), typeof(OverlapWhiteControl), new PropertyMetadata(0.0, new PropertyChangedCallback(OnSetCansvasChanged)));
         
-        public static readonly DependencyProperty CanvasYProperty = DependencyProperty.Register("CanvasY", typeof(double), typeof(OverlapWhiteControl), new PropertyMetadata((double)0.0, new PropertyChangedCallback(OnSetCansvasChanged)));
+        public static readonly DependencyProperty CanvasYProperty = DependencyProperty.Register("CanvasY", typeof(double), typeof(OverlapWhiteControl), new PropertyMetadata(0.0, new PropertyChangedCallback(OnSetCansvasChanged)));
         
         public static readonly DependencyProperty TopRightPointProperty = DependencyProperty.Register("TopRightPoint", typeof(Point), typeof(OverlapWhiteControl), new PropertyMetadata(new Point(0, 0), new PropertyChangedCallback(PointValueChanged)));
         
@@ -241,25 +241,25 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            OverlapWhiteControl info = (OverlapWhiteControl)sender;
+            OverlapWhiteControl ctrl = (OverlapWhiteControl)sender;
 
-            if (e.OldValue != e.NewValue && info != null)
+            if (e.OldValue != e.NewValue && ctrl != null)
             {
-                info.SetValue(e.Property, e.NewValue);
+                ctrl.SetValue(e.Property, e.NewValue);
 
-                Canvas.SetLeft(info, info.SetPoint.X);
-                Canvas.SetTop(info, info.SetPoint.Y);
+                Canvas.SetLeft(ctrl, ctrl.SetPoint.X);
+                Canvas.SetTop(ctrl, ctrl.SetPoint.Y);
             }
         }
 
         public static void OnUpdateChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            OverlapWhiteControl info = (OverlapWhiteControl)sender;
+            OverlapWhiteControl ctrl = (OverlapWhiteControl)sender;
 
-            if (e.OldValue != e.NewValue && info != null)
+            if (e.OldValue != e.NewValue && ctrl != null)
             {
-                info.SetValue(e.Property, e.NewValue);
-                info.SetRectPath();
+                ctrl.SetValue(e.Property, e.NewValue);
+                ctrl.SetRectPath();
             }
         }
 
@@ -269,12 +269,12 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static void AngleValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            OverlapWhiteControl info = (OverlapWhiteControl)sender;
+            OverlapWhiteControl ctrl = (OverlapWhiteControl)sender;
 
-            if (e.OldValue != e.NewValue && info.Base_RectPath != null)
+            if (e.OldValue != e.NewValue && ctrl.Base_RectPath != null)
             {
-                info.SetValue(e.Property, e.NewValue);
-                info.SetRectPath();
+                ctrl.SetValue(e.Property, e.NewValue);
+                ctrl.SetRectPath();
             }
         }
 
@@ -291,12 +291,12 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static void PointValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            OverlapWhiteControl info = (OverlapWhiteControl)sender;
+            OverlapWhiteControl ctrl = (OverlapWhiteControl)sender;
 
-            if (e.OldValue != e.NewValue && info.Base_RectPath != null)
+            if (e.OldValue != e.NewValue && ctrl.Base_RectPath != null)
             {
-                info.SetValue(e.Property, e.NewValue);
-                info.SetRectPath();
+                ctrl.SetValue(e.Property, e.NewValue);
+                ctrl.SetRectPath();
             }
         }
 
@@ -309,10 +309,8 @@ namespace MarkupToPDF.Controls.Cad
         {
             ApplyTemplate();
 
-            Path rectanglepath = Base_RectPath;
 
-
-            if (rectanglepath != null)
+            if (Base_RectPath != null)
             {
                 // The dash array is refilled from DashSize on every rebuild. A null DashSize
                 // leaves a solid stroke.
@@ -356,33 +354,33 @@ namespace MarkupToPDF.Controls.Cad
                 // start (0,0) and end (10,5), the corners are (0,5) and (10,0).
                 figure.StartPoint = StartPoint;
 
-                LineSegment ls = new LineSegment();
-                ls.Point = LeftBottomPoint;
-                figure.Segments.Add(ls);
+                LineSegment lineSegment1 = new LineSegment();
+                lineSegment1.Point = LeftBottomPoint;
+                figure.Segments.Add(lineSegment1);
                 
 
-                LineSegment ls2 = new LineSegment();
-                ls2.Point = EndPoint;
-                figure.Segments.Add(ls2);
+                LineSegment lineSegment2 = new LineSegment();
+                lineSegment2.Point = EndPoint;
+                figure.Segments.Add(lineSegment2);
 
-                LineSegment ls3 = new LineSegment();
-                ls3.Point = TopRightPoint;
-                figure.Segments.Add(ls3);
+                LineSegment lineSegment3 = new LineSegment();
+                lineSegment3.Point = TopRightPoint;
+                figure.Segments.Add(lineSegment3);
 
-                LineSegment ls4 = new LineSegment();
-                ls4.Point = StartPoint;
-                figure.Segments.Add(ls4);
+                LineSegment lineSegment4 = new LineSegment();
+                lineSegment4.Point = StartPoint;
+                figure.Segments.Add(lineSegment4);
 
                 
             
-                PathGeometry pr_myPathGeometry = new PathGeometry();
-                pr_myPathGeometry.Figures = new PathFigureCollection();
-                pr_myPathGeometry.Figures.Add(figure);
+                PathGeometry geometry = new PathGeometry();
+                geometry.Figures = new PathFigureCollection();
+                geometry.Figures.Add(figure);
 
                 // Only PaintSet.None leaves the box without a fill colour, so Serialize then
                 // writes none.
                 if (Paint == PaintSet.None) FillColor = null;
-                PathData = pr_myPathGeometry;
+                PathData = geometry;
                 ApplyOverViewData();
             }
         }
@@ -480,12 +478,12 @@ namespace MarkupToPDF.Controls.Cad
         public override Rect ItemRect
         {  get 
                 {
-                      double x = Math.Min(StartPoint.X, EndPoint.X);
-                      double y = Math.Min(StartPoint.Y, EndPoint.Y);
-                      double w = Math.Max(StartPoint.X, EndPoint.X);
-                          double z = Math.Max(StartPoint.Y, EndPoint.Y);
+                      double left = Math.Min(StartPoint.X, EndPoint.X);
+                      double top = Math.Min(StartPoint.Y, EndPoint.Y);
+                      double right = Math.Max(StartPoint.X, EndPoint.X);
+                          double bottom = Math.Max(StartPoint.Y, EndPoint.Y);
 
-                          return new Rect(new Point(x, y), new Point(w, z));
+                          return new Rect(new Point(left, top), new Point(right, bottom));
                       }
         }
 
@@ -495,33 +493,33 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public override string Serialize()
         {
-            using (S_OverlapWhiteControl comment = new S_OverlapWhiteControl())
+            using (S_OverlapWhiteControl sControl = new S_OverlapWhiteControl())
             {
-                comment.TransformPoint = "0|0";
-                comment.SizeSet = string.Format("{0}", LineSize);
-                comment.PaintState = this.Paint;
-                comment.PointSet = this.PointSet;
-                comment.StrokeColor = StrokeColor.Color.ToString();
+                sControl.TransformPoint = "0|0";
+                sControl.SizeSet = string.Format("{0}", LineSize);
+                sControl.PaintState = this.Paint;
+                sControl.PointSet = this.PointSet;
+                sControl.StrokeColor = StrokeColor.Color.ToString();
 
                 if (FillColor != null)
                 {
-                    comment.FillColor = FillColor.Color.ToString();
+                    sControl.FillColor = FillColor.Color.ToString();
                 }
 
 
-                comment.StartPoint = this.StartPoint;
-                comment.UserID = this.UserID;
-                comment.EndPoint = this.EndPoint;
-                comment.LB = this.LeftBottomPoint;
-                comment.TR = this.TopRightPoint;
-                comment.Angle = this.CommentAngle;
-                comment.DashSize = this.DashSize;
-                comment.Opac = this.Opacity;
-                comment.Name = this.GetType().Name.ToString();
-                comment.Memo = Memo;
+                sControl.StartPoint = this.StartPoint;
+                sControl.UserID = this.UserID;
+                sControl.EndPoint = this.EndPoint;
+                sControl.LB = this.LeftBottomPoint;
+                sControl.TR = this.TopRightPoint;
+                sControl.Angle = this.CommentAngle;
+                sControl.DashSize = this.DashSize;
+                sControl.Opac = this.Opacity;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = Memo;
 
                 // The "|DZ|" prefix comes before the compressed JSON of the serialized comment.
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(comment));
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
@@ -532,27 +530,27 @@ namespace MarkupToPDF.Controls.Cad
         /// </summary>
         public static OverlapWhiteControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (S_OverlapWhiteControl comment = JsonSerializerHelper.JsonDeserialize<S_OverlapWhiteControl>(str))
+            using (S_OverlapWhiteControl sControl = JsonSerializerHelper.JsonDeserialize<S_OverlapWhiteControl>(str))
             {
 
-                string[] sizes = comment.SizeSet.Split(delimiterChars2,
+                string[] sizes = sControl.SizeSet.Split(delimiterChars2,
                 StringSplitOptions.RemoveEmptyEntries);
                 return new OverlapWhiteControl()
                 {
                     LineSize = Convert.ToDouble(sizes.First()),
-                    Paint = comment.PaintState,
-                    StartPoint = comment.StartPoint,
-                    EndPoint = comment.EndPoint,
-                    CommentAngle = comment.Angle,
+                    Paint = sControl.PaintState,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    CommentAngle = sControl.Angle,
                     StrokeColor = Brushes.White,
-                    DashSize = comment.DashSize,
-                    Opacity = comment.Opac,
-                    LeftBottomPoint = comment.LB,
-                    TopRightPoint = comment.TR,
-                    PointSet = comment.PointSet,
-                    UserID = comment.UserID,
+                    DashSize = sControl.DashSize,
+                    Opacity = sControl.Opac,
+                    LeftBottomPoint = sControl.LB,
+                    TopRightPoint = sControl.TR,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
                     FillColor = Brushes.White,
-                    Memo = comment.Memo
+                    Memo = sControl.Memo
                 };
             }
         }
