@@ -597,21 +597,21 @@ namespace MarkupToPDF.Controls.Cad
                 // StartPoint. For a drag from (10,20) to (50,60) that is (10,20), (10,60),
                 // (50,60), (50,20), (10,20).
                 figure.StartPoint = StartPoint;
-                var seg1 = new LineSegment();
-                seg1.Point = LeftBottomPoint;
-                figure.Segments.Add(seg1);
+                var lineSegment1 = new LineSegment();
+                lineSegment1.Point = LeftBottomPoint;
+                figure.Segments.Add(lineSegment1);
 
-                var seg2 = new LineSegment();
-                seg2.Point = EndPoint;
-                figure.Segments.Add(seg2);
+                var lineSegment2 = new LineSegment();
+                lineSegment2.Point = EndPoint;
+                figure.Segments.Add(lineSegment2);
 
-                var seg3 = new LineSegment();
-                seg3.Point = TopRightPoint;
-                figure.Segments.Add(seg3);
+                var lineSegment3 = new LineSegment();
+                lineSegment3.Point = TopRightPoint;
+                figure.Segments.Add(lineSegment3);
 
-                var seg4 = new LineSegment();
-                seg4.Point = StartPoint;
-                figure.Segments.Add(seg4);
+                var lineSegment4 = new LineSegment();
+                lineSegment4.Point = StartPoint;
+                figure.Segments.Add(lineSegment4);
 
 
                 PathGeometry geometry = new PathGeometry();
