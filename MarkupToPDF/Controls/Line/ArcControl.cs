@@ -435,7 +435,7 @@ namespace MarkupToPDF.Controls.Line
         {
             double deltaAngle = System.Math.Atan2(p2.Y - p1.Y, p2.X - p1.X) * 180 / System.Math.PI;
 
-            var instanceGroup = new PathGeometry();
+            var arrowGeometry = new PathGeometry();
 
             PathFigure pathFigure = new PathFigure();
             pathFigure.StartPoint = p2;
@@ -463,10 +463,10 @@ namespace MarkupToPDF.Controls.Line
             rotateTransform.CenterX = p2.X;
             rotateTransform.CenterY = p2.Y;
 
-            instanceGroup.Figures.Add(pathFigure);
+            arrowGeometry.Figures.Add(pathFigure);
 
-            instanceGroup.Transform = rotateTransform;
-            return instanceGroup;
+            arrowGeometry.Transform = rotateTransform;
+            return arrowGeometry;
         }
         public override void ApplyOverViewData()
         {
@@ -482,15 +482,15 @@ namespace MarkupToPDF.Controls.Line
             this.isTransOn = false;
             this.EndPoint = pt; // 마우스 움직일때마다 바뀜
             this.MidPoint = new Point(0, 0); // 변하지 않은 MidPoint값
-            var itemPoint = this.EndPoint;
-            this.CommentAngle = MathSet.returnAngle(this.StartPoint, ref itemPoint, bShiftKeyPressed);
+            var newEnd = this.EndPoint;
+            this.CommentAngle = MathSet.returnAngle(this.StartPoint, ref newEnd, bShiftKeyPressed);
 
             // The adjusted end point is used only when the axis lock or Shift is active. A
             // non-short-circuit OR is used, but both operands are plain bools, so the result is
             // the same.
             if (bAxisLocked | bShiftKeyPressed)
             {
-                this.EndPoint = itemPoint;
+                this.EndPoint = newEnd;
             }
             // PointSet must hold Start, Mid and End in that order. UpdateControl and FromString
             // depend on that order. Here the Mid entry is still (0,0), because SetArcPath has not
@@ -509,16 +509,16 @@ namespace MarkupToPDF.Controls.Line
         /// </summary>
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
-            Point p1;
-            p1 = MathSet.getNearPoint(this.PointSet, pt);
-            p1.X += dx;
-            p1.Y += dy;
+            Point nearPoint;
+            nearPoint = MathSet.getNearPoint(this.PointSet, pt);
+            nearPoint.X += dx;
+            nearPoint.Y += dy;
 
             for (int i = 0; i < this.PointSet.Count; i++)
             {
                 if (pt.Equals(this.PointSet[i]))
                 {
-                    this.PointSet[i] = p1;
+                    this.PointSet[i] = nearPoint;
                 }
             }
             this.UpdateControl();
@@ -549,23 +549,23 @@ namespace MarkupToPDF.Controls.Line
         public override string Serialize()
         {
 
-            using (S_ArcControl ellControl = new S_ArcControl())
+            using (S_ArcControl sControl = new S_ArcControl())
             {
-                ellControl.TransformPoint = "0|0";
-                ellControl.PointSet = this.PointSet;
-                ellControl.SizeSet = string.Format("{0}", this.LineSize);
-                ellControl.StrokeColor = this.StrokeColor.Color.ToString();
-                ellControl.StartPoint = this.StartPoint;
-                ellControl.UserID = this.UserID;
-                ellControl.Opac = this.Opacity;
-                ellControl.MidPoint = this.MidPoint;
-                ellControl.EndPoint = this.EndPoint;
-                ellControl.IsTransOn = this.isTransOn;
-                ellControl.DashSize = this.DashSize;
-                ellControl.Clock = this.Clock;
-                ellControl.Name = this.GetType().Name.ToString();
-                ellControl.Memo = this.Memo;
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(ellControl));
+                sControl.TransformPoint = "0|0";
+                sControl.PointSet = this.PointSet;
+                sControl.SizeSet = string.Format("{0}", this.LineSize);
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.StartPoint = this.StartPoint;
+                sControl.UserID = this.UserID;
+                sControl.Opac = this.Opacity;
+                sControl.MidPoint = this.MidPoint;
+                sControl.EndPoint = this.EndPoint;
+                sControl.IsTransOn = this.isTransOn;
+                sControl.DashSize = this.DashSize;
+                sControl.Clock = this.Clock;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = this.Memo;
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
         /// <summary>
@@ -575,14 +575,14 @@ namespace MarkupToPDF.Controls.Line
         /// </summary>
         public static ArcControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            ArcControl Allowcontrol = null;
+            ArcControl control = null;
 
             using (S_ArcControl arcControl = JsonSerializerHelper.JsonDeserialize<S_ArcControl>(str))
             {
-                var sizeConverterArray = arcControl.SizeSet.Split(ArcControl.delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
+                var sizes = arcControl.SizeSet.Split(ArcControl.delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
                 // The points are assigned before the template is applied, so the callbacks skip
                 // drawing. The first template application draws the arc with these values.
-                Allowcontrol = new ArcControl
+                control = new ArcControl
                 {
                     StartPoint = arcControl.StartPoint,
                     EndPoint = arcControl.EndPoint,
@@ -593,13 +593,13 @@ namespace MarkupToPDF.Controls.Line
                     StrokeColor = brush,
                     Opacity = arcControl.Opac,
                     Clock = arcControl.Clock,
-                    LineSize = System.Convert.ToDouble(sizeConverterArray.First()),
+                    LineSize = System.Convert.ToDouble(sizes.First()),
                     UserID = arcControl.UserID,
                     Memo = arcControl.Memo,
                 };
             }
 
-            return Allowcontrol;
+            return control;
         }
     }
 }
