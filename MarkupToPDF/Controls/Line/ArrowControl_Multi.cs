@@ -158,7 +158,7 @@ namespace MarkupToPDF.Controls.Line
             }
             set
             {
-                this.SetValue(ArrowControl_Multi.PointSetProperty, (List<Point>)value);
+                this.SetValue(ArrowControl_Multi.PointSetProperty, value);
             }
         }
         public override SolidColorBrush StrokeColor
@@ -183,7 +183,7 @@ namespace MarkupToPDF.Controls.Line
             }
             set
             {
-                this.SetValue(ArrowControl_Multi.PathDataProperty, (Geometry)value);
+                this.SetValue(ArrowControl_Multi.PathDataProperty, value);
             }
         }
         public Point EndPoint
@@ -194,7 +194,7 @@ namespace MarkupToPDF.Controls.Line
             }
             set
             {
-                this.SetValue(ArrowControl_Multi.EndPointProperty, (Point)value);
+                this.SetValue(ArrowControl_Multi.EndPointProperty, value);
             }
         }
         public Point StartPoint
@@ -205,7 +205,7 @@ namespace MarkupToPDF.Controls.Line
             }
             set
             {
-                this.SetValue(ArrowControl_Multi.StartPointProperty, (Point)value);
+                this.SetValue(ArrowControl_Multi.StartPointProperty, value);
             }
         }
         public Point MiddlePoint
@@ -216,7 +216,7 @@ namespace MarkupToPDF.Controls.Line
             }
             set
             {
-                this.SetValue(ArrowControl_Multi.MiddlePointProperty, (Point)value);
+                this.SetValue(ArrowControl_Multi.MiddlePointProperty, value);
                 OnPropertyChanged("MiddlePoint");
             }
         }
@@ -402,24 +402,23 @@ namespace MarkupToPDF.Controls.Line
         /// </summary>
         public override string Serialize()
         {
-            using (S_ArrowControl_Multi ss = new S_ArrowControl_Multi())
+            using (S_ArrowControl_Multi sControl = new S_ArrowControl_Multi())
             {
                 // No transform is kept for this markup, so a fixed zero offset is written.
-                ss.TransformPoint = "0" + "|" + "0";
-                ss.PointSet = PointSet;
+                sControl.TransformPoint = "0|0";
+                sControl.PointSet = PointSet;
                 // SizeSet holds only the line size, written as a single value.
-                ss.SizeSet = string.Format("{0}", LineSize);
-                ss.StrokeColor = this.StrokeColor.Color.ToString();
-                ss.StartPoint = StartPoint;
-                ss.EndPoint = EndPoint;
-                ss.UserID = UserID;
-                ss.Opac = Opacity;
-                ss.DashSize = DashSize;
-                ss.MidPoint = MiddlePoint;
-                ss.Name = this.GetType().Name.ToString();
-                ss.Memo = this.Memo;
-                string str = JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(ss));
-                return "|DZ|" + str;
+                sControl.SizeSet = string.Format("{0}", LineSize);
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.StartPoint = StartPoint;
+                sControl.EndPoint = EndPoint;
+                sControl.UserID = UserID;
+                sControl.Opac = Opacity;
+                sControl.DashSize = DashSize;
+                sControl.MidPoint = MiddlePoint;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = this.Memo;
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
         /// <summary>
@@ -429,25 +428,25 @@ namespace MarkupToPDF.Controls.Line
         public static new ArrowControl_Multi FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
             ArrowControl_Multi arrowControl = null;
-            using (S_ArrowControl_Multi ss = JsonSerializerHelper.JsonDeserialize<S_ArrowControl_Multi>(str))
+            using (S_ArrowControl_Multi sControl = JsonSerializerHelper.JsonDeserialize<S_ArrowControl_Multi>(str))
             {
                 // Only the first size entry is used; empty entries are dropped by the split. An
                 // empty SizeSet makes First() throw.
-                string[] SizeSet = ss.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 // These properties are set before any template is applied, so the change handler
                 // only stores them. Drawing happens later, in OnApplyTemplate.
                 arrowControl = new ArrowControl_Multi()
                 {
-                    LineSize = Convert.ToDouble(SizeSet.First()),
-                    StartPoint = (Point)ss.StartPoint,
-                    MiddlePoint = (Point)ss.MidPoint,
-                    DashSize = (DoubleCollection)ss.DashSize,
-                    EndPoint = (Point)ss.EndPoint,
-                    PointSet = (List<Point>)ss.PointSet,
-                    Opacity = ss.Opac,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    StartPoint = sControl.StartPoint,
+                    MiddlePoint = sControl.MidPoint,
+                    DashSize = sControl.DashSize,
+                    EndPoint = sControl.EndPoint,
+                    PointSet = sControl.PointSet,
+                    Opacity = sControl.Opac,
                     StrokeColor = brush,
-                    UserID = ss.UserID,
-                    Memo = ss.Memo
+                    UserID = sControl.UserID,
+                    Memo = sControl.Memo
                 };
                 return arrowControl;
             }
