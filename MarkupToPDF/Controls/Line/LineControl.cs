@@ -169,40 +169,40 @@ namespace MarkupToPDF.Controls.Line
         public static void PointValueChanged(System.Windows.DependencyObject sender,
             System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            LineControl coPFormRange = (LineControl) sender;
+            LineControl line = (LineControl) sender;
 
             // WPF invokes this callback only after the new value is stored, so writing e.NewValue
             // back is a repeat; the body matters only for the geometry rebuild that follows.
-            if (e.OldValue != e.NewValue && coPFormRange.Base_LinePath != null)
+            if (e.OldValue != e.NewValue && line.Base_LinePath != null)
             {
-                coPFormRange.SetValue(e.Property, e.NewValue);
+                line.SetValue(e.Property, e.NewValue);
 
-                coPFormRange.SetLinePath();
+                line.SetLinePath();
             }
         }
 
         public static void AngleValueChanged(System.Windows.DependencyObject sender,
             System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            LineControl coPFormRange = (LineControl)sender;
+            LineControl line = (LineControl)sender;
 
-            if (e.OldValue != e.NewValue && coPFormRange.Base_LinePath != null)
+            if (e.OldValue != e.NewValue && line.Base_LinePath != null)
             {
-                coPFormRange.SetValue(e.Property, e.NewValue);
+                line.SetValue(e.Property, e.NewValue);
 
-                coPFormRange.SetLinePath();
+                line.SetLinePath();
             }
         }
         public static void OnCenterXYChanged(System.Windows.DependencyObject sender,
             System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            LineControl coPFormRange = (LineControl) sender;
+            LineControl line = (LineControl) sender;
 
-            if (e.OldValue != e.NewValue && coPFormRange.Base_LinePath != null)
+            if (e.OldValue != e.NewValue && line.Base_LinePath != null)
             {
-                coPFormRange.SetValue(e.Property, e.NewValue);
+                line.SetValue(e.Property, e.NewValue);
 
-                coPFormRange.SetLinePath();
+                line.SetLinePath();
             }
         }
         #endregion
@@ -598,9 +598,9 @@ namespace MarkupToPDF.Controls.Line
         /// </summary>
         public override void OnMoveCtrlPoint(System.Windows.Point pt, double dx, double dy)
         {
-            var orgPoint = getNearPoint(this.PointSet, pt);
-            orgPoint.X = orgPoint.X + dx;
-            orgPoint.Y = orgPoint.Y + dy;
+            var nearPoint = getNearPoint(this.PointSet, pt);
+            nearPoint.X = nearPoint.X + dx;
+            nearPoint.Y = nearPoint.Y + dy;
 
             // Every exact duplicate of pt is moved, so if both ends sit at the same spot, both
             // move together.
@@ -611,7 +611,7 @@ namespace MarkupToPDF.Controls.Line
                     // PointSet is changed in place and the list reference stays the same, so no
                     // callback fires here; UpdateControl copies the result into StartPoint and
                     // EndPoint, and those changes trigger the redraw.
-                    PointSet[i] = orgPoint;
+                    PointSet[i] = nearPoint;
                 }
             }
             UpdateControl();
@@ -655,7 +655,7 @@ namespace MarkupToPDF.Controls.Line
                 LineControlObj.DashSize = DashSize;
                 LineControlObj.Interval = Interval;
                 LineControlObj.DimSize = DimSize;
-                LineControlObj.Name = this.GetType().Name.ToString();
+                LineControlObj.Name = this.GetType().Name;
                 LineControlObj.Memo = Memo;
 
                 // The "|DZ|" prefix marks text that holds compressed JSON. FromString takes plain
@@ -666,15 +666,15 @@ namespace MarkupToPDF.Controls.Line
         // 코멘트 해석(JSON 디시리얼)
         public static LineControl FromString(string str, System.Windows.Media.SolidColorBrush brush, string sProjectNo)
         {
-            LineControl RetControl = null;
+            LineControl control = null;
 
             using (var obj = MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonDeserialize<MarkupToPDF.Serialize.S_Control.S_LineControl>(str))
             {
                 // SizeSet must hold at least one entry; an empty string makes First() throw
                 // InvalidOperationException.
-                var Split = obj.SizeSet.Split(delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
+                var sizes = obj.SizeSet.Split(delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
 
-                RetControl = new LineControl()
+                control = new LineControl()
                 {
                     LineStyleSet = obj.LineStyleSet,
                     StartPoint = obj.StartPoint,
@@ -687,11 +687,11 @@ namespace MarkupToPDF.Controls.Line
                     StrokeColor = brush,
                     UserID = obj.UserID,
                     Memo = obj.Memo,
-                    LineSize = System.Convert.ToDouble(Split.First()),
+                    LineSize = System.Convert.ToDouble(sizes.First()),
                 };
             }
 
-            return RetControl;
+            return control;
         }
     }
 }
