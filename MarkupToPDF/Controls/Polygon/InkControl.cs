@@ -312,12 +312,12 @@ namespace MarkupToPDF.Controls.Polygon
 
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            InkControl temp = (InkControl)sender;
+            InkControl ink = (InkControl)sender;
             if (e.OldValue != e.NewValue)
             {
-                if (temp != null)
+                if (ink != null)
                 {
-                    temp.SetValue(e.Property, e.NewValue);
+                    ink.SetValue(e.Property, e.NewValue);
                 }
 
             }
@@ -330,39 +330,39 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public static void PointValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            InkControl temp = (InkControl)sender;
+            InkControl ink = (InkControl)sender;
             if (e.OldValue != e.NewValue)
             {
-                if (temp != null)
+                if (ink != null)
                 {
-                    temp.SetValue(e.Property, e.NewValue);
-                    temp.SetPolyPath();
+                    ink.SetValue(e.Property, e.NewValue);
+                    ink.SetPolyPath();
                 }
             }
 
         }
         public static void AngleValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            InkControl temp = (InkControl)sender;
+            InkControl ink = (InkControl)sender;
             if (e.OldValue != e.NewValue)
             {
-                if (temp != null)
+                if (ink != null)
                 {
-                    temp.SetValue(e.Property, e.NewValue);
-                    temp.SetPolyPath();
+                    ink.SetValue(e.Property, e.NewValue);
+                    ink.SetPolyPath();
                 }
             }
 
         }
         public static void OnCenterXYChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            InkControl temp = (InkControl)sender;
+            InkControl ink = (InkControl)sender;
             if (e.OldValue != e.NewValue)
             {
-                if (temp != null)
+                if (ink != null)
                 {
-                    temp.SetValue(e.Property, e.NewValue);
-                    temp.SetPolyPath();
+                    ink.SetValue(e.Property, e.NewValue);
+                    ink.SetPolyPath();
                 }
             }
         }
@@ -436,9 +436,9 @@ namespace MarkupToPDF.Controls.Polygon
                 this.Base_PolyPath.StrokeDashArray.Clear();
                 if (DashSize != null)
                 {
-                    foreach (double dou in DashSize)
+                    foreach (double dash in DashSize)
                     {
-                        this.Base_PolyPath.StrokeDashArray.Add(dou);
+                        this.Base_PolyPath.StrokeDashArray.Add(dash);
                     }
                 }
 
@@ -448,15 +448,15 @@ namespace MarkupToPDF.Controls.Polygon
                     // Each stroke becomes its own figure, so separate strokes are not joined.
                     // Every pointSet needs at least one point or [0] throws. This branch leaves
                     // Fill and OverViewPathData as they were.
-                    foreach (StylusPointSet s in PointC)
+                    foreach (StylusPointSet stroke in PointC)
                     {
                         PathFigure pathF = new PathFigure();
                         // The first point is also the first polyline point, which adds a
                         // zero-length segment and changes nothing visible.
-                        pathF.StartPoint = s.pointSet[0];
+                        pathF.StartPoint = stroke.pointSet[0];
                         Debug.WriteLine("SP : " + pathF.StartPoint);
                         PolyLineSegment PolyL = new PolyLineSegment();
-                        foreach (Point pp in s.pointSet)
+                        foreach (Point pp in stroke.pointSet)
                         {
                             PolyL.Points.Add(pp);
                         }
@@ -523,15 +523,15 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
-            Point cPoint = MathSet.getNearPoint(this.PointSet, pt);
-            cPoint.X = cPoint.X + dx;
-            cPoint.Y = cPoint.Y + dy;
+            Point nearPoint = MathSet.getNearPoint(this.PointSet, pt);
+            nearPoint.X = nearPoint.X + dx;
+            nearPoint.Y = nearPoint.Y + dy;
 
             for (int i = 0; i < this.PointSet.Count; i++)
             {
                 if (pt.Equals(this.PointSet[i]))
                 {
-                    PointSet[i] = cPoint;
+                    PointSet[i] = nearPoint;
                     break;
                 }
             }
@@ -541,7 +541,7 @@ namespace MarkupToPDF.Controls.Polygon
                 int index = pSet.pointSet.IndexOf(pt);
                 if (index >= 0)
                 {
-                    pSet.pointSet[index] = cPoint;
+                    pSet.pointSet[index] = nearPoint;
                     break;
                 }
             }
@@ -579,34 +579,34 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public override string Serialize()
         {
-            using (S_PolyControl temp = new S_PolyControl())
+            using (S_PolyControl sControl = new S_PolyControl())
             {
-                temp.TransformPoint = "0|0";
-                temp.SizeSet = string.Format("{0}", LineSize);
+                sControl.TransformPoint = "0|0";
+                sControl.SizeSet = string.Format("{0}", LineSize);
                 // Color.ToString gives the #AARRGGBB form, so alpha is kept.
-                temp.StrokeColor = this.StrokeColor.Color.ToString();
-                temp.Name = this.GetType().Name.ToString();
-                temp.PaintState = this.Paint;
-                temp.Opac = Opacity;
-                temp.UserID = this.UserID;
-                temp.PaintState = this.Paint;
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.Name = this.GetType().Name;
+                sControl.PaintState = this.Paint;
+                sControl.Opac = Opacity;
+                sControl.UserID = this.UserID;
+                sControl.PaintState = this.Paint;
 
-                temp.Type = this.ControlType;
+                sControl.Type = this.ControlType;
 
-                temp.PointSet = new List<Point>();
-                temp.DashSize = DashSize;
-                temp.IsCompleted = IsCompleted;
-                temp.StartPoint = StartPoint;
-                temp.EndPoint = EndPoint;
+                sControl.PointSet = new List<Point>();
+                sControl.DashSize = DashSize;
+                sControl.IsCompleted = IsCompleted;
+                sControl.StartPoint = StartPoint;
+                sControl.EndPoint = EndPoint;
                 // Points are copied into a fresh list so the serialized object does not hold this
                 // control's list.
-                foreach (System.Windows.Point pSet in this.PointSet)
+                foreach (System.Windows.Point point in this.PointSet)
                 {
-                    temp.PointSet.Add(pSet);
+                    sControl.PointSet.Add(point);
                 }
 
-                temp.Memo = this.Memo;
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(temp));
+                sControl.Memo = this.Memo;
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
         /// <summary>
@@ -614,30 +614,29 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public static InkControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (S_PolyControl temp = JsonSerializerHelper.JsonDeserialize<S_PolyControl>(str))
+            using (S_PolyControl sControl = JsonSerializerHelper.JsonDeserialize<S_PolyControl>(str))
             {
                 // SizeSet may hold several tokens, and only the first one is taken as LineSize.
                 // Empty tokens are dropped, so an empty SizeSet makes First() throw.
-                string[] tempS = temp.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
 
                 // Each assignment here can fire a change callback. Before a template is applied,
                 // those callbacks build nothing.
-                InkControl result = new InkControl()
+                return new InkControl()
                 {
-                    LineSize = Convert.ToDouble(tempS.First()),
-                    IsCompleted = temp.IsCompleted,
-                    Opacity = temp.Opac,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    IsCompleted = sControl.IsCompleted,
+                    Opacity = sControl.Opac,
                     StrokeColor = brush,
-                    ControlType = temp.Type,
-                    DashSize = temp.DashSize,
-                    StartPoint = temp.StartPoint,
-                    PointSet = temp.PointSet,
-                    UserID = temp.UserID,
-                    Paint = temp.PaintState,
-                    EndPoint = temp.EndPoint,
-                    Memo = temp.Memo
+                    ControlType = sControl.Type,
+                    DashSize = sControl.DashSize,
+                    StartPoint = sControl.StartPoint,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
+                    Paint = sControl.PaintState,
+                    EndPoint = sControl.EndPoint,
+                    Memo = sControl.Memo
                 };
-                return result;
             }
 
         }
