@@ -395,13 +395,13 @@ namespace MarkupToPDF.Controls.Polygon
 
         public static void OnSetCansvasChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            PolygonControl Pc = (PolygonControl)sender;
+            PolygonControl polygon = (PolygonControl)sender;
             // The callback writes the same new value again. Because it is unchanged, WPF does not
             // raise the callback a second time.
             if (e.OldValue != e.NewValue)
-                if (Pc != null)
+                if (polygon != null)
                 {
-                    Pc.SetValue(e.Property, e.NewValue);
+                    polygon.SetValue(e.Property, e.NewValue);
 
                 }
         }
@@ -414,14 +414,14 @@ namespace MarkupToPDF.Controls.Polygon
         /// <param name="e"></param>
         public static void PointValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            PolygonControl pc = (PolygonControl)sender;
+            PolygonControl polygon = (PolygonControl)sender;
             // Every property registered with this callback rebuilds the whole geometry, including
             // the dash array and fill.
             if (e.OldValue != e.NewValue)
-                if (pc != null)
+                if (polygon != null)
                 {
-                    pc.SetValue(e.Property, e.NewValue);
-                    pc.SetPolyPath();
+                    polygon.SetValue(e.Property, e.NewValue);
+                    polygon.SetPolyPath();
                     
                 }
         }
@@ -432,12 +432,12 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public static void AngleValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            PolygonControl pc = (PolygonControl)sender;
+            PolygonControl polygon = (PolygonControl)sender;
             if (e.OldValue != e.NewValue)
-                if (pc != null)
+                if (polygon != null)
                 {
-                    pc.SetValue(e.Property, e.NewValue);
-                    pc.SetPolyPath();
+                    polygon.SetValue(e.Property, e.NewValue);
+                    polygon.SetPolyPath();
 
                 }
         }
@@ -448,12 +448,12 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public static void OnCenterXYChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            PolygonControl PC = (PolygonControl)sender;
+            PolygonControl polygon = (PolygonControl)sender;
             if (e.OldValue != e.NewValue)
-                if (PC != null)
+                if (polygon != null)
                 {
-                    PC.SetValue(e.Property, e.NewValue);
-                    PC.SetPolyPath();
+                    polygon.SetValue(e.Property, e.NewValue);
+                    polygon.SetPolyPath();
                 }
         }
 
@@ -473,14 +473,14 @@ namespace MarkupToPDF.Controls.Polygon
             // of growing. The list needs at least two points here: after the removal, angle
             // locking reads the new last point as the fixed end of the segment.
             PointSet.RemoveAt(PointSet.Count - 1);
-            Point TempPt = pt;
+            Point newPoint = pt;
             if (bAxisLocked || bShiftKeyPressed)
             {
-                // TempPt is passed by ref, so the angle helper can move it onto the locked
+                // newPoint is passed by ref, so the angle helper can move it onto the locked
                 // direction before it is added back. The computed angle is kept in CommentAngle.
-                CommentAngle = MathSet.returnAngle(PointSet[PointSet.Count - 1], ref TempPt, bShiftKeyPressed);
+                CommentAngle = MathSet.returnAngle(PointSet[PointSet.Count - 1], ref newPoint, bShiftKeyPressed);
             }
-            PointSet.Add(TempPt);
+            PointSet.Add(newPoint);
             UpdateControl();
         }
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
@@ -488,15 +488,15 @@ namespace MarkupToPDF.Controls.Polygon
             // The nearest existing point is shifted by the drag delta. A point is replaced only if
             // pt exactly equals an entry, and then only the first match. If nothing matches, the
             // list is unchanged but the path is still rebuilt.
-            Point ptComparer = MathSet.getNearPoint(this.PointSet, pt);
-            ptComparer.X += dx;
-            ptComparer.Y += dy;
+            Point nearPoint = MathSet.getNearPoint(this.PointSet, pt);
+            nearPoint.X += dx;
+            nearPoint.Y += dy;
 
             for (int i = 0; i < PointSet.Count; i++)
             {
                 if (pt.Equals(PointSet[i]))
                 {
-                    PointSet[i] = ptComparer;
+                    PointSet[i] = nearPoint;
                     break;
                 }
             }
@@ -541,7 +541,7 @@ namespace MarkupToPDF.Controls.Polygon
                 // The colour is stored as text. FromString does not read it back; it takes the
                 // brush passed in.
                 s_PC.StrokeColor = StrokeColor.Color.ToString();
-                s_PC.Name = this.GetType().Name.ToString();
+                s_PC.Name = this.GetType().Name;
 
                 s_PC.PaintState = this.Paint;
 
@@ -578,26 +578,26 @@ namespace MarkupToPDF.Controls.Polygon
             // The object initializer assigns properties one at a time. Each one that has a change
             // callback runs SetPolyPath. Before the template is applied, Base_PolyPath is null and
             // those calls do nothing, so the shape is built in OnApplyTemplate.
-            using (var _ = JsonSerializerHelper.JsonDeserialize<S_PolyControl>(str))
+            using (var sControl = JsonSerializerHelper.JsonDeserialize<S_PolyControl>(str))
             {
-                string[] Lineset = _.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-                var item = new PolygonControl()
+                string[] sizes = sControl.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                var control = new PolygonControl()
                 {
-                    LineSize = Convert.ToDouble(Lineset.First()),
-                    IsCompleted = _.IsCompleted,
-                    Opacity = _.Opac,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    IsCompleted = sControl.IsCompleted,
+                    Opacity = sControl.Opac,
                     StrokeColor = brush,
-                    ControlType = _.Type,
-                    DashSize = _.DashSize,
-                    StartPoint = _.StartPoint,
-                    EndPoint = _.EndPoint,
-                    PointSet = _.PointSet,
-                    UserID = _.UserID,
-                    Paint = _.PaintState,
+                    ControlType = sControl.Type,
+                    DashSize = sControl.DashSize,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
+                    Paint = sControl.PaintState,
 
                 };
-                item.Memo = _.Memo;
-                return item;
+                control.Memo = sControl.Memo;
+                return control;
             }
         }
         #region IDisposable Members
