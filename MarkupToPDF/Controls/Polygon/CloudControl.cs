@@ -491,8 +491,8 @@ namespace MarkupToPDF.Controls.Polygon
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            this.Base_CloudPath = this.GetTemplateChild("PART_CloudPath") as Path;
-            this.Base_CloudSubPath = this.GetTemplateChild("PART_CloudSubPath") as Path;
+            this.Base_CloudPath = this.GetTemplateChild(PART_CloudPath) as Path;
+            this.Base_CloudSubPath = this.GetTemplateChild(PART_CloudSubPath) as Path;
             this.SetCloud();
         }
 
@@ -644,50 +644,50 @@ namespace MarkupToPDF.Controls.Polygon
             PathFigure pathFigure = new PathFigure();
             pathFigure.StartPoint = p1;
             double arcLength = arcLength_;
-            double num1 = p2.X - p1.X;
-            double num2 = p2.Y - p1.Y;
-            double num3 = MathSet.DistanceTo(p1, p2);
+            double dx = p2.X - p1.X;
+            double dy = p2.Y - p1.Y;
+            double length = MathSet.DistanceTo(p1, p2);
             // The angle is taken from absolute deltas, so it always lies between 0 and 90 degrees.
             // The arcs use equal width and height, so they are circles and their rotation angle
             // has no visible effect on the shape.
-            double y = Math.Atan2(Math.Abs(num2), Math.Abs(num1)) * 180.0 / Math.PI;
+            double angle = Math.Atan2(Math.Abs(dy), Math.Abs(dx)) * 180.0 / Math.PI;
             Point prepoint = new Point(p1.X, p1.Y);
             // This is the number of arcLength steps that fit along the edge, and it may be
-            // fractional. num5 and num6 form the unit direction vector used to step along the
+            // fractional. unitX and unitY form the unit direction vector used to step along the
             // edge.
-            double num4 = num3 / arcLength;
-            double num5 = num1 / num3;
-            double num6 = num2 / num3;
-            double num8 = 1.0;
-            // Full arcs stop one step short of num4. This leaves the last piece at least one
+            double stepCount = length / arcLength;
+            double unitX = dx / length;
+            double unitY = dy / length;
+            double step = 1.0;
+            // Full arcs stop one step short of stepCount. This leaves the last piece at least one
             // arcLength long, so the closing arc is never a tiny sliver. Each arc has radius
             // arcLength*0.8, which is more than half its chord, so the circle can span the chord.
-            while (num8 < num4 - 1.0)
+            while (step < stepCount - 1.0)
             {
                 pathFigure.Segments.Add((PathSegment)new ArcSegment()
                 {
-                    Size = new Size(arcLength * 0.8, arcLength * 0.8),
-                    Point = new Point(p1.X + num8 * num5 * arcLength, p1.Y + num8 * num6 * arcLength),
-                    RotationAngle = (y + 90.0),
+                    Size = new Size(arcLength * _CloudArcDepth, arcLength * _CloudArcDepth),
+                    Point = new Point(p1.X + step * unitX * arcLength, p1.Y + step * unitY * arcLength),
+                    RotationAngle = (angle + 90.0),
                     SweepDirection = reverse?(SweepDirection.Clockwise):(SweepDirection.Counterclockwise)
                 });
                 // prepoint tracks where the last full arc ended. The closing arc starts from
                 // there. If the loop never ran, prepoint stays at p1.
-                prepoint = new Point(p1.X + num8 * num5 * arcLength, p1.Y + num8 * num6 * arcLength);
-                ++num8;
+                prepoint = new Point(p1.X + step * unitX * arcLength, p1.Y + step * unitY * arcLength);
+                ++step;
             }
-            // For any edge of positive length, num4 > 0 holds, so a closing arc to p2 is always
-            // added. For a short edge this is the only arc.
-            if (num4 > num8 || num4 > 0.0)
+            // For any edge of positive length, stepCount > 0 holds, so a closing arc to p2 is
+            // always added. For a short edge this is the only arc.
+            if (stepCount > step || stepCount > 0.0)
             {
                 double distance = MathSet.DistanceTo(prepoint, p2);
                 pathFigure.Segments.Add((PathSegment)new ArcSegment()
                 {
                     // The radius is scaled from the remaining distance rather than from arcLength,
                     // so the last bump grows with the leftover length.
-                    Size = new Size(distance * 0.8, distance * 0.8),
+                    Size = new Size(distance * _CloudArcDepth, distance * _CloudArcDepth),
                     Point = new Point(p2.X, p2.Y),
-                    RotationAngle = y,
+                    RotationAngle = angle,
                     SweepDirection = reverse ? (SweepDirection.Clockwise) : (SweepDirection.Counterclockwise)
                 });
             }
@@ -702,8 +702,8 @@ namespace MarkupToPDF.Controls.Polygon
         {
             if (this.PointSet.Count > 1)
             {
-                double num1 = MathSet.DistanceTo(this.PointSet[0], this.PointSet[this.PointSet.Count - 1]);
-                if (num1 > this._toler)
+                double endGap = MathSet.DistanceTo(this.PointSet[0], this.PointSet[this.PointSet.Count - 1]);
+                if (endGap > this._toler)
                 {
                     bool reverse = MathSet.AreaOf(this.PointSet) > 0.0;
                     int count = this.PointSet.Count;
@@ -838,18 +838,18 @@ namespace MarkupToPDF.Controls.Polygon
         {
             get
             {
-                double val1_1 = double.MaxValue;
-                double val1_2 = double.MaxValue;
-                double val1_3 = double.MinValue;
-                double val1_4 = double.MinValue;
+                double minX = double.MaxValue;
+                double minY = double.MaxValue;
+                double maxX = double.MinValue;
+                double maxY = double.MinValue;
                 foreach (Point point in this.PointSet)
                 {
-                    val1_1 = Math.Min(val1_1, point.X);
-                    val1_2 = Math.Min(val1_2, point.Y);
-                    val1_3 = Math.Max(val1_3, point.X);
-                    val1_4 = Math.Max(val1_4, point.Y);
+                    minX = Math.Min(minX, point.X);
+                    minY = Math.Min(minY, point.Y);
+                    maxX = Math.Max(maxX, point.X);
+                    maxY = Math.Max(maxY, point.Y);
                 }
-                return new Rect(new Point(val1_1, val1_2), new Point(val1_3, val1_4));
+                return new Rect(new Point(minX, minY), new Point(maxX, maxY));
             }
         }
 
@@ -862,9 +862,9 @@ namespace MarkupToPDF.Controls.Polygon
             using (S_CloudControl sCloudControl = new S_CloudControl())
             {
                 sCloudControl.TransformPoint = "0|0";
-                sCloudControl.SizeSet = string.Format("{0}", (object)this.LineSize);
+                sCloudControl.SizeSet = string.Format("{0}", this.LineSize);
                 sCloudControl.StrokeColor = this.StrokeColor.Color.ToString();
-                sCloudControl.Name = this.GetType().Name.ToString();
+                sCloudControl.Name = this.GetType().Name;
                 sCloudControl.Toler = this.Toler;
                 sCloudControl.PaintState = this.Paint;
                 sCloudControl.Opac = this.Opacity;
@@ -892,28 +892,28 @@ namespace MarkupToPDF.Controls.Polygon
         /// </summary>
         public static CloudControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            CloudControl cloudControl = (CloudControl)null;
-            using (S_CloudControl s = JsonSerializerHelper.JsonDeserialize<S_CloudControl>(str))
+            CloudControl cloudControl = null;
+            using (S_CloudControl sControl = JsonSerializerHelper.JsonDeserialize<S_CloudControl>(str))
             {
-                string[] strArray = s.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 // The new control has no template applied yet, so the property callbacks here
                 // store values without drawing.
                 cloudControl = new CloudControl()
                 {
-                    LineSize = Convert.ToDouble(strArray.First<string>()),
-                    Toler = s.Toler,
-                    PointSet = s.PointSet,
-                    ArcLength = s.ArcLength,
-                    Paint = s.PaintState,
-                    Opacity = s.Opac,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    Toler = sControl.Toler,
+                    PointSet = sControl.PointSet,
+                    ArcLength = sControl.ArcLength,
+                    Paint = sControl.PaintState,
+                    Opacity = sControl.Opac,
                     StrokeColor = brush,
-                    isTransOn = s.IsTrans,
-                    isChain = s.IsChain,
-                    DashSize = s.DashSize,
-                    UserID = s.UserID,
-                    StartPoint = s.StartPoint,
-                    EndPoint = s.EndPoint,
-                    Memo = s.Memo
+                    isTransOn = sControl.IsTrans,
+                    isChain = sControl.IsChain,
+                    DashSize = sControl.DashSize,
+                    UserID = sControl.UserID,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    Memo = sControl.Memo
                 };
             }
             return cloudControl;
