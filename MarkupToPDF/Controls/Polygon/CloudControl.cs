@@ -800,12 +800,12 @@ namespace MarkupToPDF.Controls.Polygon
         {
             this.isTransOn = true;
             this.PointSet.RemoveAt(this.PointSet.Count - 1);
-            Point point1 = pt;
-            // With axis lock or Shift, returnAngle may adjust point1 through ref before it is
+            Point newPoint = pt;
+            // With axis lock or Shift, returnAngle may adjust newPoint through ref before it is
             // stored. It also gives the angle recorded in CommentAngle.
             if (bAxisLocked | bShiftKeyPressed)
-                this.CommentAngle = MathSet.returnAngle(this.StartPoint, ref point1, bShiftKeyPressed);
-            this.PointSet.Add(point1);
+                this.CommentAngle = MathSet.returnAngle(this.StartPoint, ref newPoint, bShiftKeyPressed);
+            this.PointSet.Add(newPoint);
             this.SetCloud();
         }
 
