@@ -25,7 +25,7 @@ namespace MarkupToPDF.Controls.Shape
 
         private const string PART_CirclePath = "PART_CirclePath";
         public Path Base_CirclePath = null;
-        EllipseGeometry instance = new EllipseGeometry();
+        EllipseGeometry ellipse = new EllipseGeometry();
         GeometryGroup CircleGroup = new GeometryGroup();
 
         #region IsSelected
@@ -450,9 +450,9 @@ namespace MarkupToPDF.Controls.Shape
             // directly, so the corners must be kept consistent. Example: Start (0,0), End
             // (100,60), LeftBottom (0,60), TopRight (100,0) give RadiusX 50, RadiusY 30 and centre
             // (50,30).
-            this.instance.RadiusX = MathSet.DistanceTo(LeftBottomPoint, EndPoint) / 2;
-            this.instance.RadiusY = MathSet.DistanceTo(EndPoint, TopRightPoint) / 2;
-            instance.Center = middlePoint;
+            this.ellipse.RadiusX = MathSet.DistanceTo(LeftBottomPoint, EndPoint) / 2;
+            this.ellipse.RadiusY = MathSet.DistanceTo(EndPoint, TopRightPoint) / 2;
+            ellipse.Center = middlePoint;
 
             // Paint decides FillColor. None clears it and Fill copies the stroke colour. Hatch
             // leaves FillColor as it is and paints a hatch brush from the stroke colour at 0.3.
@@ -474,7 +474,7 @@ namespace MarkupToPDF.Controls.Shape
             // The group is rebuilt on each redraw and always holds exactly one ellipse.
             CircleGroup.Children.Clear();
             CircleGroup.FillRule = FillRule.Nonzero;
-            CircleGroup.Children.Add(this.instance);
+            CircleGroup.Children.Add(this.ellipse);
             try
             {
                 // The size reaches to the far edge of the ellipse plus a 20 margin, measured from
@@ -593,18 +593,18 @@ namespace MarkupToPDF.Controls.Shape
 
             // With four points, the opposite corner is two steps on, and the two neighbours are
             // one step back and one step forward. For selectIndex 2 that gives 0, 1 and 3.
-            int operationIndex = (selectIndex + newSet.Count() / 2) % newSet.Count();
-            int centerIndex = (selectIndex + (newSet.Count() - 1)) % newSet.Count();
-            int indexPer = (selectIndex + 1) % newSet.Count();
+            int oppositeIndex = (selectIndex + newSet.Count() / 2) % newSet.Count();
+            int prevIndex = (selectIndex + (newSet.Count() - 1)) % newSet.Count();
+            int nextIndex = (selectIndex + 1) % newSet.Count();
             // The unit vector is multiplied by the dot product, so its sign has no effect on where
             // the neighbour lands.
-            Point vector1 = MathSet.GetNormVectorBetween(newSet[operationIndex], newSet[centerIndex]);
-            double proj = MathSet.DotProduct(vector1.X, vector1.Y, newSet[selectIndex].X - newSet[operationIndex].X, newSet[selectIndex].Y - newSet[operationIndex].Y);
-            newSet[centerIndex] = new Point(newSet[operationIndex].X + vector1.X * proj, newSet[operationIndex].Y + vector1.Y * proj);
-            Point vector2 = MathSet.GetNormVectorBetween(newSet[operationIndex], newSet[indexPer]);
-            proj = MathSet.DotProduct(vector2.X, vector2.Y, newSet[selectIndex].X - newSet[operationIndex].X, newSet[selectIndex].Y - newSet[operationIndex].Y);
+            Point vector1 = MathSet.GetNormVectorBetween(newSet[oppositeIndex], newSet[prevIndex]);
+            double proj = MathSet.DotProduct(vector1.X, vector1.Y, newSet[selectIndex].X - newSet[oppositeIndex].X, newSet[selectIndex].Y - newSet[oppositeIndex].Y);
+            newSet[prevIndex] = new Point(newSet[oppositeIndex].X + vector1.X * proj, newSet[oppositeIndex].Y + vector1.Y * proj);
+            Point vector2 = MathSet.GetNormVectorBetween(newSet[oppositeIndex], newSet[nextIndex]);
+            proj = MathSet.DotProduct(vector2.X, vector2.Y, newSet[selectIndex].X - newSet[oppositeIndex].X, newSet[selectIndex].Y - newSet[oppositeIndex].Y);
 
-            newSet[indexPer] = new Point(newSet[operationIndex].X + vector2.X * proj, newSet[operationIndex].Y + vector2.Y * proj);
+            newSet[nextIndex] = new Point(newSet[oppositeIndex].X + vector2.X * proj, newSet[oppositeIndex].Y + vector2.Y * proj);
             me.PointSet = newSet;
             UpdateControl();
         }
@@ -623,8 +623,7 @@ namespace MarkupToPDF.Controls.Shape
                 double yLeft = Math.Min(StartPoint.Y, EndPoint.Y);
                 double xRight = Math.Max(StartPoint.X, EndPoint.X);
                 double yRight = Math.Max(StartPoint.Y, EndPoint.Y);
-                Rect rc = new Rect(new Point(xLeft, yLeft), new Point(xRight, yRight));
-                return rc;
+                return new Rect(new Point(xLeft, yLeft), new Point(xRight, yRight));
             }
 
         }
@@ -658,7 +657,7 @@ namespace MarkupToPDF.Controls.Shape
                 S_Param.Angle = CommentAngle;
                 S_Param.PointSet = PointSet;
                 S_Param.DashSize = DashSize;
-                S_Param.Name = GetType().Name.ToString();
+                S_Param.Name = GetType().Name;
                 S_Param.Memo = Memo;
                 // The "|DZ|" prefix is placed before the compressed JSON of the parameters.
                 return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(S_Param));
@@ -671,14 +670,14 @@ namespace MarkupToPDF.Controls.Shape
             {
                 // Only the first entry of SizeSet is used, as the line width. An empty SizeSet
                 // makes First throw.
-                string[] _PointSet = param.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = param.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
 
                 // The stroke comes from the brush argument, not from the stored colour. FillColor
                 // is not restored here but is set again from Paint on the next redraw.
                 return
                 new CircleControl()
                 {
-                    LineSize = Convert.ToDouble(_PointSet.First()),
+                    LineSize = Convert.ToDouble(sizes.First()),
                     Paint = param.PaintState,
                     StartPoint = param.StartPoint,
                     EndPoint = param.EndPoint,
