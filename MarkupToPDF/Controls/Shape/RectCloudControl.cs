@@ -287,18 +287,18 @@ namespace MarkupToPDF.Controls.Shape
             double cLength = arcLength_;
             double dxv = (p2.X - p1.X);
             double dyv = (p2.Y - p1.Y);
-            double mutVal = MathSet.DistanceTo(p1, p2);
+            double edgeLength = MathSet.DistanceTo(p1, p2);
             // Absolute deltas keep this angle between 0 and 90 degrees, whatever the direction of
             // the edge.
-            double mutVal2 = Math.Atan2(Math.Abs(dyv), Math.Abs(dxv)) * 180.0 / Math.PI;
+            double edgeAngle = Math.Atan2(Math.Abs(dyv), Math.Abs(dxv)) * 180.0 / Math.PI;
 
             Point lastPoint = new Point(p1.X, p1.Y);
             // Taken before dxv and dyv are scaled, from the unscaled distance.
-            double arcCount = mutVal / cLength;
+            double arcCount = edgeLength / cLength;
             // Turns the deltas into a unit direction, so dstMul * cLength steps along the edge in
             // drawing units.
-            dxv = dxv / mutVal;
-            dyv = dyv / mutVal;
+            dxv = dxv / edgeLength;
+            dyv = dyv / edgeLength;
 
             double dstMul = 1;
 
@@ -312,7 +312,7 @@ namespace MarkupToPDF.Controls.Shape
                 c_segment.Size = new System.Windows.Size(cLength * _CloudArcDepth, cLength * _CloudArcDepth);
                 c_segment.Point = new Point(p1.X + dstMul * dxv * cLength, p1.Y + dstMul * dyv * cLength);
                 lastPoint = c_segment.Point;
-                c_segment.RotationAngle = mutVal2 + 90;
+                c_segment.RotationAngle = edgeAngle + 90;
                 // The same sweep is used for every edge of a control, so all bumps bulge to the
                 // same side of the outline.
                 if (reverse) c_segment.SweepDirection = System.Windows.Media.SweepDirection.Clockwise;
@@ -326,7 +326,7 @@ namespace MarkupToPDF.Controls.Shape
                 System.Windows.Media.ArcSegment c_segment = new System.Windows.Media.ArcSegment();
                 c_segment.Size = new System.Windows.Size(cLength * _CloudArcDepth, cLength * _CloudArcDepth);
                 c_segment.Point = new Point(p2.X, p2.Y);
-                c_segment.RotationAngle = mutVal2;
+                c_segment.RotationAngle = edgeAngle;
                 if (reverse) c_segment.SweepDirection = System.Windows.Media.SweepDirection.Clockwise;
                 figure.Segments.Add(c_segment);
             }
@@ -357,7 +357,7 @@ namespace MarkupToPDF.Controls.Shape
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
             IPath seg = this;
-            Point nearPoint = MathSet.getNearPoint(seg.PointSet, pt); ;
+            Point nearPoint = MathSet.getNearPoint(seg.PointSet, pt);
             nearPoint.X += dx;
             nearPoint.Y += dy;
             int i = 0;
@@ -372,8 +372,8 @@ namespace MarkupToPDF.Controls.Shape
 
             // With four corners this is 2, so firstIndex is the corner diagonally opposite the
             // moved one and stays fixed.
-            int centerIndex = seg.PointSet.Count / 2;
-            int firstIndex = (i + centerIndex) % seg.PointSet.Count();
+            int halfCount = seg.PointSet.Count / 2;
+            int firstIndex = (i + halfCount) % seg.PointSet.Count();
             int beforeIndex = (i + (seg.PointSet.Count() - 1)) % seg.PointSet.Count();
             int AfterIndex =  (i + 1) % seg.PointSet.Count();
             #region 이전
@@ -423,26 +423,26 @@ namespace MarkupToPDF.Controls.Shape
         /// </summary>
         public override string Serialize()
         {
-            using (MarkupToPDF.Serialize.S_Control.S_RectCloudControl _sStruct = new MarkupToPDF.Serialize.S_Control.S_RectCloudControl())
+            using (MarkupToPDF.Serialize.S_Control.S_RectCloudControl sControl = new MarkupToPDF.Serialize.S_Control.S_RectCloudControl())
             {
-                _sStruct.TransformPoint = "0|0";
-                _sStruct.PointSet = this.PointSet;
+                sControl.TransformPoint = "0|0";
+                sControl.PointSet = this.PointSet;
                 // Only the line size is written here. FromString reads the first entry of this
                 // field back as LineSize.
-                _sStruct.SizeSet = string.Format("{0}", this.LineSize);
-                _sStruct.StrokeColor = this.StrokeColor.Color.ToString();
-                _sStruct.StartPoint = this.StartPoint;
-                _sStruct.UserID = this.UserID;
-                _sStruct.Opac = this.Opacity;
-                _sStruct.TR = TopRightPoint;
-                _sStruct.LB = LeftBottomPoint;
-                _sStruct.EndPoint = EndPoint;
-                _sStruct.PaintState = Paint;
-                _sStruct.DashSize = DashSize;
-                _sStruct.ArcLength = ArcLength;
-                _sStruct.Name = this.GetType().Name.ToString();
-                _sStruct.Memo = Memo;
-                return "|DZ|" + MarkupToPDF.Serialize.Core.JsonSerializerHelper.CompressString(MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonSerialize(_sStruct));
+                sControl.SizeSet = string.Format("{0}", this.LineSize);
+                sControl.StrokeColor = this.StrokeColor.Color.ToString();
+                sControl.StartPoint = this.StartPoint;
+                sControl.UserID = this.UserID;
+                sControl.Opac = this.Opacity;
+                sControl.TR = TopRightPoint;
+                sControl.LB = LeftBottomPoint;
+                sControl.EndPoint = EndPoint;
+                sControl.PaintState = Paint;
+                sControl.DashSize = DashSize;
+                sControl.ArcLength = ArcLength;
+                sControl.Name = this.GetType().Name;
+                sControl.Memo = Memo;
+                return "|DZ|" + MarkupToPDF.Serialize.Core.JsonSerializerHelper.CompressString(MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
@@ -452,28 +452,27 @@ namespace MarkupToPDF.Controls.Shape
         /// </summary>
         static public RectCloudControl FromString(string str, System.Windows.Media.SolidColorBrush brush, string sProjectNo)
         {
-            using (MarkupToPDF.Serialize.S_Control.S_RectCloudControl _scontrol = MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonDeserialize< MarkupToPDF.Serialize.S_Control.S_RectCloudControl >(str))
+            using (MarkupToPDF.Serialize.S_Control.S_RectCloudControl sControl = MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonDeserialize< MarkupToPDF.Serialize.S_Control.S_RectCloudControl >(str))
             {
-                string[] sSizeSet = _scontrol.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 // Setting these properties can raise PointValueChanged. It only redraws once a
                 // template part exists, so nothing is drawn during construction.
-                RectCloudControl ret = new RectCloudControl()
+                return new RectCloudControl()
                 {
-                    StartPoint = _scontrol.StartPoint,
-                    EndPoint = _scontrol.EndPoint,
-                    LeftBottomPoint = _scontrol.LB,
-                    Paint = _scontrol.PaintState,
-                    Opacity = _scontrol.Opac,
-                    DashSize = _scontrol.DashSize,
-                    TopRightPoint = _scontrol.TR,
-                    PointSet = _scontrol.PointSet,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    LeftBottomPoint = sControl.LB,
+                    Paint = sControl.PaintState,
+                    Opacity = sControl.Opac,
+                    DashSize = sControl.DashSize,
+                    TopRightPoint = sControl.TR,
+                    PointSet = sControl.PointSet,
                     StrokeColor = brush,
-                    ArcLength = _scontrol.ArcLength,
-                    LineSize = Convert.ToDouble(sSizeSet.First()),
-                    UserID = _scontrol.UserID,
-                    Memo = _scontrol.Memo
+                    ArcLength = sControl.ArcLength,
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    UserID = sControl.UserID,
+                    Memo = sControl.Memo
                 };
-                return ret;
             }
         }
 
@@ -570,7 +569,7 @@ namespace MarkupToPDF.Controls.Shape
             {
                 if (DashSize != value)
                 {
-                    SetValue(DashSizeProperty, value); ;
+                    SetValue(DashSizeProperty, value);
                 }
             }
         }
