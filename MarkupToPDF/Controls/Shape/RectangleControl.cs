@@ -615,9 +615,9 @@ namespace MarkupToPDF.Controls.Shape
 		{
 			IPath path = this;
 			// The dragged corner is the stored corner nearest the cursor, moved by the drag delta.
-			Point center = MathSet.getNearPoint(path.PointSet, pt);
-			center.X += dx;
-			center.Y += dy;
+			Point movedPoint = MathSet.getNearPoint(path.PointSet, pt);
+			movedPoint.X += dx;
+			movedPoint.Y += dy;
 
 			int i = 0;
 			//첫번째에서는 단순하게 좌표 이동
@@ -625,7 +625,7 @@ namespace MarkupToPDF.Controls.Shape
 			{
 				if (pt.Equals(PointSet[i]))
 				{
-					PointSet[i] = center;
+					PointSet[i] = movedPoint;
 					break;
 				}
 			}
@@ -636,25 +636,25 @@ namespace MarkupToPDF.Controls.Shape
 			// With four corners, i + Count/2 is the diagonally opposite corner, which stays fixed
 			// while the two neighbours are recomputed. Example: i = 1 gives opposite 3, back 0 and
 			// front 2.
-			int chgFrontPos = (i + path.PointSet.Count() / 2) % path.PointSet.Count();
+			int oppositePos = (i + path.PointSet.Count() / 2) % path.PointSet.Count();
 
-			double distance = MathSet.DistanceTo(path.PointSet[chgFrontPos], path.PointSet[i]);
+			double distance = MathSet.DistanceTo(path.PointSet[oppositePos], path.PointSet[i]);
 
 			// Each neighbour is placed by projecting the moved corner onto the line from the fixed
 			// corner toward that neighbour, so the shape keeps its edge directions and stays a
 			// rectangle even when rotated.
-			var directionvectorI = MathSet.GetNormVectorBetween(path.PointSet[chgFrontPos], path.PointSet[backPos]);
+			var directionvectorI = MathSet.GetNormVectorBetween(path.PointSet[oppositePos], path.PointSet[backPos]);
 
 			double value = MathSet.DotProduct(directionvectorI.X, directionvectorI.Y
-			 , path.PointSet[i].X - path.PointSet[chgFrontPos].X, path.PointSet[i].Y - path.PointSet[chgFrontPos].Y);
-			path.PointSet[backPos] = new Point(path.PointSet[chgFrontPos].X + directionvectorI.X * value
-			 , path.PointSet[chgFrontPos].Y + directionvectorI.Y * value);
+			 , path.PointSet[i].X - path.PointSet[oppositePos].X, path.PointSet[i].Y - path.PointSet[oppositePos].Y);
+			path.PointSet[backPos] = new Point(path.PointSet[oppositePos].X + directionvectorI.X * value
+			 , path.PointSet[oppositePos].Y + directionvectorI.Y * value);
 
-			var directionvectorI1 = MathSet.GetNormVectorBetween(path.PointSet[chgFrontPos], path.PointSet[frontPos]);
+			var directionvectorI1 = MathSet.GetNormVectorBetween(path.PointSet[oppositePos], path.PointSet[frontPos]);
 			value = MathSet.DotProduct(directionvectorI1.X, directionvectorI1.Y
-			 , path.PointSet[i].X - path.PointSet[chgFrontPos].X, path.PointSet[i].Y - path.PointSet[chgFrontPos].Y);
-			path.PointSet[frontPos] = new Point(path.PointSet[chgFrontPos].X + directionvectorI1.X * value
-			 , path.PointSet[chgFrontPos].Y + directionvectorI1.Y * value);
+			 , path.PointSet[i].X - path.PointSet[oppositePos].X, path.PointSet[i].Y - path.PointSet[oppositePos].Y);
+			path.PointSet[frontPos] = new Point(path.PointSet[oppositePos].X + directionvectorI1.X * value
+			 , path.PointSet[oppositePos].Y + directionvectorI1.Y * value);
 
 			// UpdateControl copies the reshaped PointSet back into the four corner properties, and
 			// each change triggers a redraw.
@@ -707,7 +707,7 @@ namespace MarkupToPDF.Controls.Shape
 				obj.Opac = Opacity;
 			
 
-				obj.Name = GetType().Name.ToString();
+				obj.Name = GetType().Name;
 				obj.Memo = Memo;
 				// The record is JSON, compressed and prefixed with "|DZ|"; FromString expects the
 				// JSON text without the prefix.
@@ -726,13 +726,13 @@ namespace MarkupToPDF.Controls.Shape
 			{
 				// Only the first part of SizeSet is used as the line width; an empty SizeSet makes
 				// First throw.
-				string[] s_temp = deObj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+				string[] sizes = deObj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
 
 				// The stroke colour comes from the brush parameter, not from the stored
 				// StrokeColor text, and the stored FillColor is not read back.
 				return new RectangleControl
 				{
-					LineSize = Convert.ToDouble(s_temp.First())
+					LineSize = Convert.ToDouble(sizes.First())
                     , Paint = deObj.PaintState
 					, StartPoint = deObj.StartPoint
 					, EndPoint = deObj.EndPoint
