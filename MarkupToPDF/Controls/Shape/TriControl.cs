@@ -410,18 +410,18 @@ namespace MarkupToPDF.Controls.Shape
         /// </summary>
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
-            Point finalEdgePt = MathSet.getNearPoint(((IPath)this).PointSet, pt);
+            Point finalEdgePt = MathSet.getNearPoint(PointSet, pt);
 
             finalEdgePt.X += dx;
             finalEdgePt.Y += dy;
 
             // Only entries exactly equal to pt are replaced. If pt is not one of the stored
             // points, nothing changes and UpdateControl only rereads the list.
-            for (int i = 0; i < ((IPath)this).PointSet.Count; i++)
+            for (int i = 0; i < PointSet.Count; i++)
             {
-                if (pt.Equals(((IPath)this).PointSet[i]))
+                if (pt.Equals(PointSet[i]))
                 {
-                    ((IPath)this).PointSet[i] = finalEdgePt;
+                    PointSet[i] = finalEdgePt;
                 }
             }
 
@@ -480,7 +480,7 @@ namespace MarkupToPDF.Controls.Shape
 				_s_Tri.PointSet = PointSet;
 				_s_Tri.Angle = CommentAngle;
 				_s_Tri.DashSize = DashSize;
-				_s_Tri.Name = this.GetType().Name.ToString();
+				_s_Tri.Name = this.GetType().Name;
 				_s_Tri.Memo = Memo;
                 
                 string buffer = JsonSerializerHelper.JsonSerialize(_s_Tri);
@@ -496,12 +496,12 @@ namespace MarkupToPDF.Controls.Shape
 		{
 			using (S_TriControl _s_Tri = JsonSerializerHelper.JsonDeserialize<S_TriControl>(str))
 			{
-				String[] myArray = _s_Tri.SizeSet.Split(delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
+				String[] sizes = _s_Tri.SizeSet.Split(delimiterChars2, System.StringSplitOptions.RemoveEmptyEntries);
                 // Properties are set through their change callbacks. Base_TriPath is still null
                 // here, so nothing is drawn until the template is applied.
                 return new TriControl()
 				{
-					LineSize = Convert.ToDouble(myArray.First()),
+					LineSize = Convert.ToDouble(sizes.First()),
 					MidPoint = _s_Tri.MidPoint,
 					StartPoint = _s_Tri.StartPoint,
 					Paint = _s_Tri.Paint,
@@ -530,20 +530,20 @@ namespace MarkupToPDF.Controls.Shape
 		private List<Point> GetRegularTrianglePoints(Point StartP, Point EndP, bool bCheckAxis = false)
 		{
 			List<Point> ptsPoint = new List<Point>();
-			double x2pon1 = (EndP.X - StartP.X), y2pon1 = (EndP.Y - StartP.Y);
-			double l = Math.Sqrt(x2pon1 * x2pon1 + y2pon1 * y2pon1),
+			double dirX = (EndP.X - StartP.X), dirY = (EndP.Y - StartP.Y);
+			double l = Math.Sqrt(dirX * dirX + dirY * dirY),
 			l2 = l * Math.Tan(Math.PI / 6);
-			x2pon1 = x2pon1 / l;
-			y2pon1 = y2pon1 / l;
+			dirX = dirX / l;
+			dirY = dirY / l;
 
 			// Rotates the unit direction by 90 degrees, (x,y) -> (-y,x), to get the base
 			// direction.
-			double tmpx2pon1 = x2pon1, tmpy2pon1 = y2pon1;
-			x2pon1 = -tmpy2pon1;
-			y2pon1 = +tmpx2pon1;
+			double unitX = dirX, unitY = dirY;
+			dirX = -unitY;
+			dirY = +unitX;
 
-			ptsPoint.Add(new Point(EndP.X + x2pon1 * l2, EndP.Y + y2pon1 * l2));
-			ptsPoint.Add(new Point(EndP.X - x2pon1 * l2, EndP.Y - y2pon1 * l2));
+			ptsPoint.Add(new Point(EndP.X + dirX * l2, EndP.Y + dirY * l2));
+			ptsPoint.Add(new Point(EndP.X - dirX * l2, EndP.Y - dirY * l2));
 
 			return ptsPoint;
 		}
