@@ -252,7 +252,7 @@ namespace MarkupToPDF.Controls.Etc
             DependencyProperty.Register("StartPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(new Point(0, 0), PointValueChanged));
 
         public static readonly DependencyProperty LineSizeProperty =
-            DependencyProperty.Register("LineSize", typeof(double), typeof(DateControl), new PropertyMetadata((double)3));
+            DependencyProperty.Register("LineSize", typeof(double), typeof(DateControl), new PropertyMetadata(3.0));
 
         public static readonly DependencyProperty TopRightPointProperty =
             DependencyProperty.Register("TopRightPoint", typeof(Point), typeof(DateControl), new PropertyMetadata(new Point(0, 0), TRPointValueChanged));
@@ -267,13 +267,13 @@ namespace MarkupToPDF.Controls.Etc
           DependencyProperty.Register("PathData", typeof(Geometry), typeof(DateControl), null);
 
         public static readonly DependencyProperty AngleProperty =
-            DependencyProperty.Register("Angle", typeof(double), typeof(DateControl), new PropertyMetadata((double)0, AngleValueChanged));
+            DependencyProperty.Register("Angle", typeof(double), typeof(DateControl), new PropertyMetadata(0.0, AngleValueChanged));
 
         public static readonly DependencyProperty CenterXProperty =
-            DependencyProperty.Register("CenterX", typeof(double), typeof(DateControl), new PropertyMetadata((double)0.0, OnCenterXYChanged));
+            DependencyProperty.Register("CenterX", typeof(double), typeof(DateControl), new PropertyMetadata(0.0, OnCenterXYChanged));
 
         public static readonly DependencyProperty CenterYProperty =
-            DependencyProperty.Register("CenterY", typeof(double), typeof(DateControl), new PropertyMetadata((double)0.0, OnCenterXYChanged));
+            DependencyProperty.Register("CenterY", typeof(double), typeof(DateControl), new PropertyMetadata(0.0, OnCenterXYChanged));
 
         private FormattedText text;
 
@@ -522,7 +522,7 @@ namespace MarkupToPDF.Controls.Etc
 
         public override void OnMoveCtrlPoint(Point pt, double dx, double dy)
         {
-            IPath item = (IPath)this;
+            IPath item = this;
 
             // The nearest corner is offset by the drag delta. The loop below decides which slot
             // receives it by exact equality with pt, not by nearness.
@@ -533,9 +533,9 @@ namespace MarkupToPDF.Controls.Etc
             int pos = 0;
             // Only the corner exactly equal to pt is replaced. If none matches, pos ends at Count
             // and the index arithmetic below wraps it to 0.
-            for (pos = 0; pos < ((IPath)this).PointSet.Count; pos++)
+            for (pos = 0; pos < item.PointSet.Count; pos++)
             {
-                if (pt.Equals(((IPath)this).PointSet[pos]))
+                if (pt.Equals(item.PointSet[pos]))
                 {
                     item.PointSet[pos] = nearPt;
                     break;
@@ -585,30 +585,30 @@ namespace MarkupToPDF.Controls.Etc
 
         public override string Serialize()
         {
-            using (S_DateControl item = new S_DateControl())
+            using (S_DateControl sControl = new S_DateControl())
             {
-                item.Angle = CommentAngle;
-                item.EndPoint = EndPoint;
-                item.UserID = UserID;
-                item.LB = LeftBottomPoint;
+                sControl.Angle = CommentAngle;
+                sControl.EndPoint = EndPoint;
+                sControl.UserID = UserID;
+                sControl.LB = LeftBottomPoint;
 
-                item.Name = this.GetType().Name;
-                item.PointSet = PointSet;
-                item.StartPoint = StartPoint;
-                item.Opac = this.Opacity;
-                item.TR = TopRightPoint;
+                sControl.Name = this.GetType().Name;
+                sControl.PointSet = PointSet;
+                sControl.StartPoint = StartPoint;
+                sControl.Opac = this.Opacity;
+                sControl.TR = TopRightPoint;
                 // The transform point is always written as "0|0". This control keeps its placement
                 // in the corner points.
-                item.TransformPoint = "0|0";
-                item.FontColor = this.FontColor.Color.ToString();
+                sControl.TransformPoint = "0|0";
+                sControl.FontColor = this.FontColor.Color.ToString();
 
-                item.SizeSet = String.Format("{0}", this.LineSize);
+                sControl.SizeSet = String.Format("{0}", this.LineSize);
 
-                item.Text = Text;
-                item.Memo = this.Memo;
+                sControl.Text = Text;
+                sControl.Memo = this.Memo;
                 // The "|DZ|" prefix tags the record as a date stamp. The JSON is compressed after
                 // serialising, so a reader must strip the prefix and decompress before FromString.
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(item));
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
@@ -618,29 +618,28 @@ namespace MarkupToPDF.Controls.Etc
         /// </summary>
         public static DateControl FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (S_DateControl item = JsonSerializerHelper.JsonDeserialize<S_DateControl>(str))
+            using (S_DateControl sControl = JsonSerializerHelper.JsonDeserialize<S_DateControl>(str))
             {
                 // Only the first number of SizeSet is used for LineSize. An empty SizeSet makes
                 // First throw.
-                string[] numonly = item.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                string[] sizes = sControl.SizeSet.Split(CommentUserInfo.delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
               
-                var s = new DateControl()
+                return new DateControl()
                 {
-                    CommentAngle = item.Angle,
+                    CommentAngle = sControl.Angle,
                    
-                    StartPoint = item.StartPoint,
-                    EndPoint = item.EndPoint,
-                    LeftBottomPoint = item.LB,
-                    TopRightPoint = item.TR,
-                    Opacity = item.Opac,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    LeftBottomPoint = sControl.LB,
+                    TopRightPoint = sControl.TR,
+                    Opacity = sControl.Opac,
                     FontColor = brush,
-                    LineSize = Convert.ToDouble(numonly.First()),
-                    Text = item.Text,
-                    PointSet = item.PointSet,
-                    UserID = item.UserID,
-                    Memo = item.Memo
+                    LineSize = Convert.ToDouble(sizes.First()),
+                    Text = sControl.Text,
+                    PointSet = sControl.PointSet,
+                    UserID = sControl.UserID,
+                    Memo = sControl.Memo
                 };
-                return s;
             }
         }
     }
