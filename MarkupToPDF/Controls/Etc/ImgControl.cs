@@ -412,9 +412,9 @@ namespace MarkupToPDF.Controls.Etc
             dragPt.Y += dy;
 
             int dragidx = 0;
-            for (dragidx = 0; dragidx < (path as IPath).PointSet.Count; dragidx++)
+            for (dragidx = 0; dragidx < path.PointSet.Count; dragidx++)
             {
-                if (pt.Equals((this as IPath).PointSet[dragidx]))
+                if (pt.Equals(path.PointSet[dragidx]))
                 {
                     path.PointSet[dragidx] = dragPt;
                     break;
@@ -423,31 +423,31 @@ namespace MarkupToPDF.Controls.Etc
 
             int opposeidx =
                        (dragidx + path.PointSet.Count() / 2) % path.PointSet.Count();
-            int nextidx =
+            int previdx =
                 (dragidx + path.PointSet.Count() - 1) % path.PointSet.Count();
-            int next2idx =
+            int nextidx =
                 (dragidx + 1) % path.PointSet.Count();
 
             double dragDist = path.PointSet[opposeidx].DistanceTo(path.PointSet[dragidx]);
 
-            Point newNext = path.PointSet[opposeidx].GetNormVectorBetween(path.PointSet[nextidx]);
+            Point newNext = path.PointSet[opposeidx].GetNormVectorBetween(path.PointSet[previdx]);
 
             double newDist =
               MathSet.DotProduct(newNext.X, newNext.Y,
                                  path.PointSet[dragidx].X - path.PointSet[opposeidx].X,
                                  path.PointSet[dragidx].Y - path.PointSet[opposeidx].Y);
 
-            path.PointSet[nextidx] = new Point(
+            path.PointSet[previdx] = new Point(
                                     path.PointSet[opposeidx].X + newNext.X * newDist,
                                     path.PointSet[opposeidx].Y + newNext.Y * newDist);
 
-            Point newNext2 = path.PointSet[opposeidx].GetNormVectorBetween(path.PointSet[next2idx]);
+            Point newNext2 = path.PointSet[opposeidx].GetNormVectorBetween(path.PointSet[nextidx]);
             newDist =
                MathSet.DotProduct(newNext2.X, newNext2.Y,
                                   path.PointSet[dragidx].X - path.PointSet[opposeidx].X,
                                   path.PointSet[dragidx].Y - path.PointSet[opposeidx].Y);
 
-            path.PointSet[next2idx] = new Point(
+            path.PointSet[nextidx] = new Point(
                                    path.PointSet[opposeidx].X + newNext2.X * newDist,
                                    path.PointSet[opposeidx].Y + newNext2.Y * newDist);
 
@@ -458,11 +458,11 @@ namespace MarkupToPDF.Controls.Etc
         {
             get
             {
-                var x = Math.Min(this.StartPoint.X, this.EndPoint.X);
-                var y = Math.Min(this.StartPoint.Y, this.EndPoint.Y);
-                var w = Math.Max(this.StartPoint.X, this.EndPoint.X);
-                var h = Math.Max(this.StartPoint.Y, this.EndPoint.Y);
-                return new Rect(new Point(x, y), new Point(w, h));
+                var left = Math.Min(this.StartPoint.X, this.EndPoint.X);
+                var top = Math.Min(this.StartPoint.Y, this.EndPoint.Y);
+                var right = Math.Max(this.StartPoint.X, this.EndPoint.X);
+                var bottom = Math.Max(this.StartPoint.Y, this.EndPoint.Y);
+                return new Rect(new Point(left, top), new Point(right, bottom));
             }
         }
 
