@@ -63,11 +63,11 @@ namespace MarkupToPDF.Controls.Etc
             TopRightPointProperty = DependencyProperty.Register("TopRightPoint", typeof(Point), typeof(SignControl), 
                 new PropertyMetadata(new Point(0, 0), PointValueChanged));
             LeftBottomPointProperty = DependencyProperty.Register("LeftBottomPoint", typeof(Point), typeof(SignControl), new PropertyMetadata(new Point(0, 0), PointValueChanged));
-            AngleProperty = DependencyProperty.Register("Angle", typeof(double), typeof(SignControl), new PropertyMetadata((double)0, AngleValueChanged));
+            AngleProperty = DependencyProperty.Register("Angle", typeof(double), typeof(SignControl), new PropertyMetadata(0.0, AngleValueChanged));
 
 
-            CenterXProperty = DependencyProperty.Register("CenterX", typeof(double), typeof(SignControl), new PropertyMetadata((double)0, OnCenterXYChanged));
-            CenterYProperty = DependencyProperty.Register("CenterY", typeof(double), typeof(SignControl), new PropertyMetadata((double)0, OnCenterXYChanged));
+            CenterXProperty = DependencyProperty.Register("CenterX", typeof(double), typeof(SignControl), new PropertyMetadata(0.0, OnCenterXYChanged));
+            CenterYProperty = DependencyProperty.Register("CenterY", typeof(double), typeof(SignControl), new PropertyMetadata(0.0, OnCenterXYChanged));
 
             IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(SignControl), new FrameworkPropertyMetadata(false, IsSelectedChanged));
 
@@ -421,26 +421,26 @@ namespace MarkupToPDF.Controls.Etc
 
         public override string Serialize()
         {
-            using (var plugInfo = new MarkupToPDF.Serialize.S_Control.S_SignControl())
+            using (var sControl = new MarkupToPDF.Serialize.S_Control.S_SignControl())
             {
-                plugInfo.Angle = CommentAngle;
-                plugInfo.EndPoint = EndPoint;
-                plugInfo.UserID = UserID;
-                plugInfo.LB = LeftBottomPoint;
-               plugInfo.Name = this.GetType().Name;
-                plugInfo.PointSet = PointSet;
-                plugInfo.StartPoint = StartPoint;
-                plugInfo.Opac = this.Opacity;
-                plugInfo.TR = TopRightPoint;
+                sControl.Angle = CommentAngle;
+                sControl.EndPoint = EndPoint;
+                sControl.UserID = UserID;
+                sControl.LB = LeftBottomPoint;
+               sControl.Name = this.GetType().Name;
+                sControl.PointSet = PointSet;
+                sControl.StartPoint = StartPoint;
+                sControl.Opac = this.Opacity;
+                sControl.TR = TopRightPoint;
                 // Older data may lack UserNumber. In that case the user ID is stored instead, so
                 // the signature can still be looked up when the markup is restored.
-                plugInfo.UserNumber = this.UserNumber == null ? this.UserID : this.UserNumber;
+                sControl.UserNumber = this.UserNumber == null ? this.UserID : this.UserNumber;
                 // Memo is saved with the geometry so a restored sign keeps its note.
-                plugInfo.Memo = this.Memo;
+                sControl.Memo = this.Memo;
                 // The |DZ| prefix precedes the compressed JSON. FromString takes the JSON after
                 // decompression and prefix removal, so it must be handed the plain JSON.
                 return "|DZ|"
-                    + MarkupToPDF.Serialize.Core.JsonSerializerHelper.CompressString(MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonSerialize(plugInfo));
+                    + MarkupToPDF.Serialize.Core.JsonSerializerHelper.CompressString(MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonSerialize(sControl));
             }
         }
 
@@ -451,25 +451,25 @@ namespace MarkupToPDF.Controls.Etc
         public static SignControl FromString(string str, SolidColorBrush brush,string sProjectNo)
         {
             SignControl cmt = null;
-            using (var plugInfo = MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonDeserialize<MarkupToPDF.Serialize.S_Control.S_SignControl>(str))
+            using (var sControl = MarkupToPDF.Serialize.Core.JsonSerializerHelper.JsonDeserialize<MarkupToPDF.Serialize.S_Control.S_SignControl>(str))
             {
                 cmt = new SignControl
                 {
-                    CommentAngle = plugInfo.Angle,
-                    StartPoint = plugInfo.StartPoint,
-                    TopRightPoint = plugInfo.TR,
-                    EndPoint = plugInfo.EndPoint,
-                    LeftBottomPoint = plugInfo.LB,
-                    PointSet = plugInfo.PointSet,
-                    Opacity = plugInfo.Opac,
+                    CommentAngle = sControl.Angle,
+                    StartPoint = sControl.StartPoint,
+                    TopRightPoint = sControl.TR,
+                    EndPoint = sControl.EndPoint,
+                    LeftBottomPoint = sControl.LB,
+                    PointSet = sControl.PointSet,
+                    Opacity = sControl.Opac,
                     SignImage = null,
-                    UserID = plugInfo.UserID,
-                    UserNumber=plugInfo.UserNumber,
-                    Memo=plugInfo.Memo
+                    UserID = sControl.UserID,
+                    UserNumber=sControl.UserNumber,
+                    Memo=sControl.Memo
                 };
-                if (plugInfo.UserNumber != null)
+                if (sControl.UserNumber != null)
                 {
-                   string sSign = GetUserSign.GetSign(plugInfo.UserNumber,sProjectNo, false);
+                   string sSign = GetUserSign.GetSign(sControl.UserNumber,sProjectNo, false);
                     if (sSign != null)
                     {
                        byte[] bitmapData = Convert.FromBase64String(sSign);
