@@ -454,25 +454,25 @@ namespace MarkupToPDF.Controls.Etc
             // The four points go round the rectangle in the order Start, LeftBottom, End,
             // TopRight. So index + Count/2 is the corner opposite the dragged one, and it stays
             // fixed. With 4 points, dragging index 1 keeps index 3.
-            var first = (index + ctrl.PointSet.Count / 2) % ctrl.PointSet.Count;
+            var opposite = (index + ctrl.PointSet.Count / 2) % ctrl.PointSet.Count;
             // pre and nx are the two corners next to the dragged one, wrapping round the list. For
             // index 0 they are 3 and 1.
             var pre = (index + (ctrl.PointSet.Count - 1)) % ctrl.PointSet.Count;
             var nx = (index + 1) % ctrl.PointSet.Count;
 
             // r is not used below; only the projections decide where the neighbours go.
-            double r = MathSet.DistanceTo(ctrl.PointSet[first], ctrl.PointSet[index]);
+            double r = MathSet.DistanceTo(ctrl.PointSet[opposite], ctrl.PointSet[index]);
 
             // Each neighbour is moved to the projection of the dragged corner onto the line from
             // the fixed corner to that neighbour. This keeps the four points a rectangle in its
             // own rotated frame, so rotation survives a resize.
-            var preVector = MathSet.GetNormVectorBetween(ctrl.PointSet[first], ctrl.PointSet[pre]);
-            double projection = MathSet.DotProduct(preVector.X, preVector.Y, ctrl.PointSet[index].X - ctrl.PointSet[first].X, ctrl.PointSet[index].Y - ctrl.PointSet[first].Y);
-            ctrl.PointSet[pre] = new Point(ctrl.PointSet[first].X + preVector.X * projection, ctrl.PointSet[first].Y + preVector.Y * projection);
+            var preVector = MathSet.GetNormVectorBetween(ctrl.PointSet[opposite], ctrl.PointSet[pre]);
+            double projection = MathSet.DotProduct(preVector.X, preVector.Y, ctrl.PointSet[index].X - ctrl.PointSet[opposite].X, ctrl.PointSet[index].Y - ctrl.PointSet[opposite].Y);
+            ctrl.PointSet[pre] = new Point(ctrl.PointSet[opposite].X + preVector.X * projection, ctrl.PointSet[opposite].Y + preVector.Y * projection);
 
-            var nextVector = MathSet.GetNormVectorBetween(ctrl.PointSet[first], ctrl.PointSet[nx]);
-            projection = MathSet.DotProduct(nextVector.X, nextVector.Y, ctrl.PointSet[index].X - ctrl.PointSet[first].X, ctrl.PointSet[index].Y - ctrl.PointSet[first].Y);
-            ctrl.PointSet[nx] = new Point(ctrl.PointSet[first].X + nextVector.X * projection, ctrl.PointSet[first].Y + nextVector.Y * projection);
+            var nextVector = MathSet.GetNormVectorBetween(ctrl.PointSet[opposite], ctrl.PointSet[nx]);
+            projection = MathSet.DotProduct(nextVector.X, nextVector.Y, ctrl.PointSet[index].X - ctrl.PointSet[opposite].X, ctrl.PointSet[index].Y - ctrl.PointSet[opposite].Y);
+            ctrl.PointSet[nx] = new Point(ctrl.PointSet[opposite].X + nextVector.X * projection, ctrl.PointSet[opposite].Y + nextVector.Y * projection);
 
             // UpdateControl copies the adjusted PointSet back into the four corner properties and
             // redraws.
@@ -503,11 +503,11 @@ namespace MarkupToPDF.Controls.Etc
             {
                 // The transform is always written as zero; position is carried entirely by the
                 // stored points.
-                obj.TransformPoint = $"0|0";
+                obj.TransformPoint = "0|0";
                 obj.PointSet = PointSet;
                 obj.UserID = this.UserID;
                 // SizeSet holds only the line size. FromString reads back just its first token.
-                obj.SizeSet = $"{LineSize.ToString()}";
+                obj.SizeSet = LineSize.ToString();
                 obj.PaintState = this.Paint;
                 // PathData must be set before serializing. It is set on the first drag with
                 // distinct points or when restored by FromString.
@@ -520,7 +520,7 @@ namespace MarkupToPDF.Controls.Etc
                 obj.TR = this.TopRightPoint;
                 obj.Opac = this.Opacity;
                 obj.Memo = this.Memo;
-                obj.Name = this.GetType().Name.ToString();
+                obj.Name = this.GetType().Name;
                 // The "|DZ|" prefix marks the text as compressed JSON, so it can be told apart
                 // when read back.
                 return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(obj));
@@ -537,13 +537,13 @@ namespace MarkupToPDF.Controls.Etc
 
             using (var obj = JsonSerializerHelper.JsonDeserialize<S_SymControl>(str))
             {
-                var sub = obj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+                var sizes = obj.SizeSet.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
                 var converter = new StringToPathConverter();
                 // Setting the point properties here does not draw anything, because no template is
                 // applied yet. Drawing happens once the control gets its template.
                 c = new SymControl()
                 {
-                    LineSize = Convert.ToDouble(sub.First()),
+                    LineSize = Convert.ToDouble(sizes.First()),
                     PointSet = obj.PointSet,
                     Paint = obj.PaintState,
                     StartPoint = obj.StartPoint,
@@ -553,7 +553,7 @@ namespace MarkupToPDF.Controls.Etc
                     UserID = obj.UserID,
                     LeftBottomPoint = obj.LB,
                     TopRightPoint = obj.TR,
-                    PathData = converter.Convert((obj.PathInfo).ToString()),
+                    PathData = converter.Convert(obj.PathInfo),
                     Opacity = obj.Opac,
                     Memo = obj.Memo
                 };
