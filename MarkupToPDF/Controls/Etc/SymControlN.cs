@@ -441,7 +441,7 @@ namespace MarkupToPDF.Controls.Etc
                 stream.Position = 0;
 
 
-                this.StrokeColor = new SolidColorBrush(Colors.Red); ;
+                this.StrokeColor = new SolidColorBrush(Colors.Red);
 
                 object canvas = IsDrawingOnly(sResult) ? XamlReader.Load(stream) : null;
                 UIElement aUIElement = canvas as UIElement;
@@ -470,28 +470,28 @@ namespace MarkupToPDF.Controls.Etc
 
             int n = 0;
 
-            for (n = 0; n < ((IPath)this).PointSet.Count; n++)
+            for (n = 0; n < pathControl.PointSet.Count; n++)
             {
-                if (pt.Equals(((IPath)this).PointSet[n]))
+                if (pt.Equals(pathControl.PointSet[n]))
                 {
                     pathControl.PointSet[n] = matchedPoint;
                     break;
                 }
             }
 
-            int oppboseNum = (n + pathControl.PointSet.Count / 2) % pathControl.PointSet.Count;
+            int opposite = (n + pathControl.PointSet.Count / 2) % pathControl.PointSet.Count;
             int pre = (n + pathControl.PointSet.Count - 1) % pathControl.PointSet.Count;
             int next = (n + 1) % pathControl.PointSet.Count;
 
-            double t = MathSet.DistanceTo(pathControl.PointSet[oppboseNum], pathControl.PointSet[n]);
-            Point pre1 = MathSet.GetNormVectorBetween(pathControl.PointSet[oppboseNum], pathControl.PointSet[pre]);
+            double t = MathSet.DistanceTo(pathControl.PointSet[opposite], pathControl.PointSet[n]);
+            Point pre1 = MathSet.GetNormVectorBetween(pathControl.PointSet[opposite], pathControl.PointSet[pre]);
             double norm1 = MathSet.DotProduct(pre1.X, pre1.Y,
-                (pathControl.PointSet[n].X - pathControl.PointSet[oppboseNum].X), (pathControl.PointSet[n].Y - pathControl.PointSet[oppboseNum].Y));
-            pathControl.PointSet[pre] = new Point(pathControl.PointSet[oppboseNum].X + pre1.X * norm1, pathControl.PointSet[oppboseNum].Y + pre1.Y * norm1);
+                (pathControl.PointSet[n].X - pathControl.PointSet[opposite].X), (pathControl.PointSet[n].Y - pathControl.PointSet[opposite].Y));
+            pathControl.PointSet[pre] = new Point(pathControl.PointSet[opposite].X + pre1.X * norm1, pathControl.PointSet[opposite].Y + pre1.Y * norm1);
 
-            Point next1 = MathSet.GetNormVectorBetween(pathControl.PointSet[oppboseNum], pathControl.PointSet[next]);
-            norm1 = MathSet.DotProduct(next1.X, next1.Y, (pathControl.PointSet[n].X - pathControl.PointSet[oppboseNum].X), (pathControl.PointSet[n].Y - pathControl.PointSet[oppboseNum].Y));
-            pathControl.PointSet[next] = new Point(pathControl.PointSet[oppboseNum].X + next1.X * norm1, pathControl.PointSet[oppboseNum].Y + next1.Y * norm1);
+            Point next1 = MathSet.GetNormVectorBetween(pathControl.PointSet[opposite], pathControl.PointSet[next]);
+            norm1 = MathSet.DotProduct(next1.X, next1.Y, (pathControl.PointSet[n].X - pathControl.PointSet[opposite].X), (pathControl.PointSet[n].Y - pathControl.PointSet[opposite].Y));
+            pathControl.PointSet[next] = new Point(pathControl.PointSet[opposite].X + next1.X * norm1, pathControl.PointSet[opposite].Y + next1.Y * norm1);
 
             UpdateControl();
         }
@@ -499,55 +499,53 @@ namespace MarkupToPDF.Controls.Etc
         {
             get
             {
-                double x1 = Math.Min(this.StartPoint.X, this.EndPoint.X);
-                double x2 = Math.Min(this.StartPoint.Y, this.EndPoint.Y);
-                double x3 = Math.Max(this.StartPoint.X, this.EndPoint.X);
-                double x4 = Math.Max(this.StartPoint.Y, this.EndPoint.Y);
+                double left = Math.Min(this.StartPoint.X, this.EndPoint.X);
+                double top = Math.Min(this.StartPoint.Y, this.EndPoint.Y);
+                double right = Math.Max(this.StartPoint.X, this.EndPoint.X);
+                double bottom = Math.Max(this.StartPoint.Y, this.EndPoint.Y);
 
-                return new Rect(new Point(x1, x2), new Point(x3, x4));
+                return new Rect(new Point(left, top), new Point(right, bottom));
             }
         }
 
         public override string Serialize()
         {
-            using (S_SymControlN aResult = new S_SymControlN())
+            using (S_SymControlN sControl = new S_SymControlN())
             {
-                aResult.TransformPoint = "0|0";
-                aResult.PointSet = this.PointSet;
-                aResult.UserID = this.UserID;
-                aResult.DBData = this.PathXathData;
-                aResult.StartPoint = this.StartPoint;
-                aResult.Angle = this.CommentAngle;
-                aResult.EndPoint = this.EndPoint;
-                aResult.LB = this.LeftBottomPoint;
-                aResult.TR = this.TopRightPoint;
-                aResult.Opac = this.Opacity;
-                aResult.Memo = this.Memo;
-                aResult.Name = this.GetType().Name.ToString();
-                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(aResult));
+                sControl.TransformPoint = "0|0";
+                sControl.PointSet = this.PointSet;
+                sControl.UserID = this.UserID;
+                sControl.DBData = this.PathXathData;
+                sControl.StartPoint = this.StartPoint;
+                sControl.Angle = this.CommentAngle;
+                sControl.EndPoint = this.EndPoint;
+                sControl.LB = this.LeftBottomPoint;
+                sControl.TR = this.TopRightPoint;
+                sControl.Opac = this.Opacity;
+                sControl.Memo = this.Memo;
+                sControl.Name = this.GetType().Name;
+                return "|DZ|" + JsonSerializerHelper.CompressString(JsonSerializerHelper.JsonSerialize(sControl));
             }
 
         }
         public static SymControlN FromString(string str, SolidColorBrush brush, string sProjectNo)
         {
-            using (S_SymControlN aResult = JsonSerializerHelper.JsonDeserialize<S_SymControlN>(str))
+            using (S_SymControlN sControl = JsonSerializerHelper.JsonDeserialize<S_SymControlN>(str))
             {
-                SymControlN aControl = new SymControlN()
+                return new SymControlN()
                 {
-                    PointSet = aResult.PointSet,
-                    StartPoint = aResult.StartPoint,
-                    EndPoint = aResult.EndPoint,
-                    CommentAngle = aResult.Angle,
-                    LeftBottomPoint = aResult.LB,
-                    TopRightPoint = aResult.TR,
-                    Opacity = aResult.Opac,
-                    PathXathData = aResult.DBData,
-                    UserID = aResult.UserID,
-                    Memo = aResult.Memo
+                    PointSet = sControl.PointSet,
+                    StartPoint = sControl.StartPoint,
+                    EndPoint = sControl.EndPoint,
+                    CommentAngle = sControl.Angle,
+                    LeftBottomPoint = sControl.LB,
+                    TopRightPoint = sControl.TR,
+                    Opacity = sControl.Opac,
+                    PathXathData = sControl.DBData,
+                    UserID = sControl.UserID,
+                    Memo = sControl.Memo
 
                 };
-
-                return aControl;
             }
         }
     }
